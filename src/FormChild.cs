@@ -4168,7 +4168,7 @@ namespace PetriTool
 
         public void ResizeToolbox()
         {
-            if (toolboxResizeStyle == ToolboxButtonsResizeStyle.AroundCenter)
+            if (toolboxResizeStyle == ToolboxButtonsResizeStyle.Center)
             {
                 this.rbPointer.Width = 160;
                 this.rbPlace.Width = 80;

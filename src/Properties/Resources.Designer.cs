@@ -81,11 +81,12 @@ namespace PetriTool.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to List item
-        ///
-        ///{0}&apos;s definition:
-        ///
-        ///{1}.
+        ///   Looks up a localized string similar to &lt;items&gt;
+        ///  &lt;item controlid=&quot;toolStripButtonNew&quot;&gt;
+        ///    &lt;en&gt;Creates a new Petri net in a new window.&lt;/en&gt;
+        ///  &lt;/item&gt; [rest of string was truncated]&quot;;.
+        ///   The status bar help: one item per control name, with one child element per language
+        ///   (named as the Language setting) that holds the help text.
         /// </summary>
         internal static string itemhelpdefinition {
             get {

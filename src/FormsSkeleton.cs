@@ -1,0 +1,44 @@
+// Temporary skeleton of the missing windows, replaced by the real forms.
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using PetriNetBase;
+
+namespace PetriTool
+{
+    public class FormElementProperties : Form
+    {
+        public FormElementProperties(FormChild owner) { throw new NotImplementedException(); }
+        public void SetSelectedObject(Element element) { }
+        public void SetSelectedObjects(Element[] elements) { }
+        public void RefreshData() { }
+    }
+
+    public class FormEditHelper : Form
+    {
+        public FormEditHelper(PictureBox designArea, FormChild owner) { throw new NotImplementedException(); }
+        public void SetSelectedElement(Element element) { }
+        public void SetVisibility(bool visible) { }
+        public void MouseMoveEventHandler(object sender, MouseEventArgs e) { }
+    }
+
+    public class FormNetLoading : Form
+    {
+        public void ShowLoadedItems(int count, pnElementType elementType) { }
+        public void SetMessage(string message) { }
+    }
+
+    public class FormAboutBox : Form
+    {
+        internal List<AddinDescriptor> AddinDescriptors { get; set; }
+    }
+
+    public class FormDesignAreaSize : Form
+    {
+        public int DesignAreaWidth { get; set; }
+        public int DesignAreaHeight { get; set; }
+        public int DesignAreaMinWidth { get; set; }
+        public int DesignAreaMinHeight { get; set; }
+        public bool ShouldChange { get; private set; }
+    }
+}

@@ -289,6 +289,11 @@ namespace PetriTool
         public FormChild()
         {
             InitializeComponent();
+            // Mono shows a maximized MDI child with a copy of the main menu taken when the child
+            // is maximized, so the menu would not follow the commands' state; children open
+            // restored there.
+            if (Type.GetType("Mono.Runtime") != null)
+                WindowState = FormWindowState.Normal;
 
             PetriNetBase.XmlHelper.ToolName = "Petri.NET";
             PetriNetBase.XmlHelper.ToolVersion = FileHandlingHelper.ToolVersion;
@@ -4363,7 +4368,7 @@ namespace PetriTool
 
             DocumentSaved = true;
 
-            FormMain mf = this.Parent as FormMain;
+            FormMain mf = this.MdiParent as FormMain;
 
             if (mf != null)
                 mf.AddFileNameToHistory(tmpDocumentPath);
@@ -4379,11 +4384,12 @@ namespace PetriTool
             // Need to find out the root node to be serializable propertly.
             PetriNet pnTemp = pnPetriNet.GetRootNet();
             string oldName = this.documentName;
+            string oldPath = this.documentPath;
             if (!FileHandlingHelper.SavePetriNetAs(pnTemp, out documentPath))
             {
                 DocumentSaved = false;
-                documentPath = oldName;
-                documentName = Path.GetFileNameWithoutExtension(documentPath);
+                documentPath = oldPath;
+                documentName = oldName;
                 this.Text = documentName + "*";
                 return;
             }
@@ -4391,7 +4397,7 @@ namespace PetriTool
 
             documentName = Path.GetFileNameWithoutExtension(documentPath);
 
-            FormMain mf = this.Parent as FormMain;
+            FormMain mf = this.MdiParent as FormMain;
 
             if (mf != null)
                 mf.AddFileNameToHistory(documentPath);
@@ -4900,7 +4906,7 @@ namespace PetriTool
 
             pnPetriNet.Draw(new ScreenGraphicsAdapter(g), this.appMode);
 
-            FileHandlingHelper.SavePetriNetToBitmap(bmp);
+            FileHandlingHelper.SavePetriNetToBitmap(bmp, filename);
 
             g.Dispose();
         }

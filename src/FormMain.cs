@@ -183,6 +183,7 @@ namespace PetriTool
         public void AddFileNameToHistory(string filename)
         {
             fileHistoryList.Add(filename);
+            FillFileHistoryMenu();
         }
 
         private void mnuFileHistory_Click(object sender, EventArgs e)
@@ -1181,7 +1182,7 @@ namespace PetriTool
             // 
             this.AllowDrop = true;
             this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
-            this.ClientSize = new System.Drawing.Size(647, 0);
+            this.ClientSize = new System.Drawing.Size(1024, 720);
             this.Controls.Add(this.toolStripPanel);
             this.Controls.Add(this.sbStatusBar);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));

@@ -1,4 +1,5 @@
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
 [assembly: AssemblyTitle("PetriDotNet")]
@@ -9,3 +10,5 @@ using System.Runtime.InteropServices;
 // .pn files store this version and FileHandlingHelper compares it on open.
 [assembly: AssemblyVersion("1.0.0.0")]
 [assembly: AssemblyFileVersion("1.0.0.0")]
+
+[assembly: InternalsVisibleTo("PetriDotNet.Tests")]

@@ -1,28 +1,102 @@
+using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using PetriNetBase;
+using PetriNetBase.PNException;
 using Xunit;
+
+// Windows Forms under Mono wants one UI thread: the tests run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace PetriDotNet.Tests
 {
     public class TokenGameTests
     {
+        private static Transition Chain(PetriNet net, out Place input, out Place output)
+        {
+            input = net.AddPlace(new Point(50, 50));
+            output = net.AddPlace(new Point(150, 50));
+            Transition t = net.AddTransition(new Point(100, 50), TransitionOrientation.Vertical);
+            net.AddEdge(input, t, new List<Point>());
+            net.AddEdge(t, output, new List<Point>());
+            return t;
+        }
+
         [Fact]
         public void FiringMovesTheWeightOfTokens()
         {
             PetriNet net = new PetriNet("n1", "Net1");
-            Place input = net.AddPlace(new Point(50, 50));
-            Place output = net.AddPlace(new Point(150, 50));
-            Transition t = net.AddTransition(new Point(100, 50), TransitionOrientation.Vertical);
-            net.AddEdge(input, t, new System.Collections.Generic.List<Point>());
-            net.AddEdge(t, output, new System.Collections.Generic.List<Point>());
-            input.InitialTokenCount = 1;
+            Place input, output;
+            Transition t = Chain(net, out input, out output);
+            ((Edge)net.Elements[4]).Weight = 2;
+            input.InitialTokenCount = 3;
             net.ResetNet();
 
             Assert.Equal(new[] { t }, net.GetEnabledTransitions());
+            Assert.True(net.FireTransition(t, true));
+            Assert.Equal(3, input.TokenCount);
             Assert.True(net.FireTransition(t, false));
-            Assert.Equal(0, input.TokenCount);
-            Assert.Equal(1, output.TokenCount);
-            Assert.Empty(net.GetEnabledTransitions());
+            Assert.Equal(new[] { 2, 2 }, new[] { input.TokenCount, output.TokenCount });
+            Assert.True(net.FireTransition(t, false));
+            Assert.True(net.FireTransition(t, false));
+            Assert.False(net.FireTransition(t, false));
+            bool isDeadlock, isWaiting;
+            Assert.Empty(net.GetEnabledTransitions(true, out isDeadlock, out isWaiting));
+            Assert.True(isDeadlock);
+
+            net.ResetNet();
+            Assert.Equal(new[] { 3, 0 }, new[] { input.TokenCount, output.TokenCount });
+        }
+
+        [Fact]
+        public void ADelayedTransitionWaitsForTheLogicTime()
+        {
+            PetriNet net = new PetriNet("n1", "Net1");
+            Place input, output;
+            Transition t = Chain(net, out input, out output);
+            t.Delay = 2;
+            input.InitialTokenCount = 1;
+            net.ResetNet();
+
+            bool isDeadlock, isWaiting;
+            Assert.Empty(net.GetEnabledTransitions(false, out isDeadlock, out isWaiting));
+            Assert.True(isWaiting);
+            Assert.False(isDeadlock);
+            Assert.False(net.FireTransition(t, false));
+            net.LogicTime += 2;
+            Assert.Equal(new[] { t }, net.GetEnabledTransitions(false));
+
+            net.ResetNet();
+            Assert.Equal(new[] { t }, net.GetEnabledTransitions(true));
+            Assert.Equal(2, net.LogicTime);
+        }
+
+        [Fact]
+        public void ANegativeInitialMarkingCannotStart()
+        {
+            PetriNet net = new PetriNet("n1", "Net1");
+            net.AddPlace(new Point(50, 50)).InitialTokenCount = -1;
+
+            PNResetException e = Assert.Throws<PNResetException>(() => net.ResetNet());
+            Assert.Contains("p1", e.ErrorMessage);
+        }
+
+        [Fact]
+        public void SubnetTransitionsMoveTokensThroughReferencePlaces()
+        {
+            PetriNet net = FileTests.SampleNet();
+            PetriNet subnet = net.Subnets[0];
+            Transition t1 = net.GetTransitions().Single(t => t.ContainingNet == net);
+            Transition t2 = net.GetTransitions().Single(t => t.ContainingNet == subnet);
+            t1.Delay = 0;
+            Place p1 = (Place)net.Elements[0], p2 = (Place)net.Elements[1];
+            net.ResetNet();
+
+            Assert.True(subnet.FireTransition(t1, false));
+            Assert.Equal(new[] { 1, 3 }, new[] { p1.TokenCount, p2.TokenCount });
+            Assert.Equal(new[] { t1, t2 }, net.GetEnabledTransitions().OrderBy(t => t.Id));
+            Assert.True(net.FireTransition(t2, false));
+            Assert.Equal(new[] { 2, 2 }, new[] { p1.TokenCount, p2.TokenCount });
         }
     }
 }

@@ -43,6 +43,16 @@ namespace PetriNetBase.CPN
             }
         }
 
+        /// <summary>
+        /// Not used by coloured edges, whose inscription says what moves; hidden from the grid.
+        /// </summary>
+        [Browsable(false)]
+        public new int Weight
+        {
+            get { return base.Weight; }
+            set { base.Weight = value; }
+        }
+
         protected override string Inscription
         {
             get { return inscriptionText; }

@@ -278,20 +278,9 @@ namespace PetriNetBase
 
         #region Drawing
 
-        protected Color LineColor
-        {
-            get
-            {
-                if (Selected)
-                    return VisualizeSettings.SelectionColor;
-                return Highlighted ? VisualizeSettings.HighlightColor : Color.Black;
-            }
-        }
-
         protected Pen CreatePen()
         {
-            float width = Selected ? (VisualizeSettings.MoreVisibleSelection ? 3f : 2f) : (Highlighted ? 2f : 1f);
-            return new Pen(LineColor, width);
+            return new Pen(LineColor, LineWidth);
         }
 
         /// <summary>

@@ -143,6 +143,32 @@ namespace PetriNetBase
         }
 
         /// <summary>
+        /// Outline colour: selected, under the mouse, or plain.
+        /// </summary>
+        protected Color LineColor
+        {
+            get
+            {
+                if (Selected)
+                    return VisualizeSettings.SelectionColor;
+                return Highlighted ? VisualizeSettings.HighlightColor : Color.Black;
+            }
+        }
+
+        /// <summary>
+        /// Outline width; heavier for a selected element with MoreVisibleSelection.
+        /// </summary>
+        protected float LineWidth
+        {
+            get
+            {
+                if (Selected)
+                    return VisualizeSettings.MoreVisibleSelection ? 3f : 2f;
+                return Highlighted ? 2f : 1f;
+            }
+        }
+
+        /// <summary>
         /// Replaces the mutable members that MemberwiseClone shares with the original by copies.
         /// </summary>
         protected virtual void CopyOwnState()

@@ -238,26 +238,6 @@ namespace PetriNetBase
 
         #region Drawing
 
-        protected Color LineColor
-        {
-            get
-            {
-                if (Selected)
-                    return VisualizeSettings.SelectionColor;
-                return Highlighted ? VisualizeSettings.HighlightColor : Color.Black;
-            }
-        }
-
-        protected float LineWidth
-        {
-            get
-            {
-                if (Selected)
-                    return VisualizeSettings.MoreVisibleSelection ? 3f : 2f;
-                return Highlighted ? 2f : 1f;
-            }
-        }
-
         protected void DrawCircle(GraphicsAdapter g, Color fill, bool dashed)
         {
             Rectangle b = Bounds;

@@ -1778,7 +1778,10 @@ namespace PetriTool
             if (mi == null)
                 mi = new MenuItem(addin.MenuGroupName);
 
-            MenuItem newmi = new MenuItem(addin.MenuItemName, new EventHandler(mnuAddinChild_Click));
+            MenuItem newmi = new MenuItem(addin.MenuItemName);
+            // Mono clones menus merged with a maximized MDI child without their Tag, so the click
+            // always names this item.
+            newmi.Click += (s, e) => mnuAddinChild_Click(newmi, e);
             newmi.Tag = addin;
             addinDescriptors.Add(addin);
 

@@ -71,6 +71,8 @@ namespace PetriTool
                 // The command loop below runs inside the constructor, before Application.Run
                 // starts. The Load handler is called by hand so settings, add-ins and the tray
                 // icon exist before the first console command runs.
+                // Unhooked first, so showing the window later does not load the add-ins again.
+                this.Load -= FormMain_Load;
                 FormMain_Load(new Object(), new EventArgs());
 
                 // Reads one command per line until the exit command. Each line is parsed
@@ -78,6 +80,9 @@ namespace PetriTool
                 while (true)
                 {
                     string cmd = System.Console.ReadLine();
+                    // The end of the input ends the loop as cmd_exit does.
+                    if (cmd == null)
+                        break;
 
                     try
                     {
@@ -97,14 +102,16 @@ namespace PetriTool
                             continue;
                         }
 
-                        pdnc.InvokeCommand();
-
                         // This compares the raw input line, so the loop breaks only when the
-                        // command is typed exactly as "cmd_exit".
+                        // command is typed exactly as "cmd_exit". It breaks before running the
+                        // command: under Mono, Application.Exit here would end Application.Run
+                        // before the window shows.
                         if (cmd == "cmd_exit")
                         {
                             break;
                         }
+
+                        pdnc.InvokeCommand();
                     }
                     catch
                     {

@@ -861,7 +861,6 @@ namespace PetriTool
             this.btnRunLargeScale.TabIndex = 8;
             this.btnRunLargeScale.Text = "Run on large scale...";
             this.btnRunLargeScale.UseVisualStyleBackColor = true;
-            this.btnRunLargeScale.Visible = false;
             this.btnRunLargeScale.Click += new System.EventHandler(this.btnRunLargeScale_Click);
             // 
             // lbLastTransitionNameCaption

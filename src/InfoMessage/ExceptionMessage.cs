@@ -144,7 +144,6 @@ namespace PetriTool.InfoMessage
             btnProfInfo.TabIndex = 4;
             btnProfInfo.Text = "Professional info";
             btnProfInfo.UseVisualStyleBackColor = true;
-            btnProfInfo.Visible = false;
             btnProfInfo.Click += new EventHandler(btnProfInfo_Click);
             // 
             // btnSendFeedback

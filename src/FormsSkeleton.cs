@@ -33,12 +33,4 @@ namespace PetriTool
         internal List<AddinDescriptor> AddinDescriptors { get; set; }
     }
 
-    public class FormDesignAreaSize : Form
-    {
-        public int DesignAreaWidth { get; set; }
-        public int DesignAreaHeight { get; set; }
-        public int DesignAreaMinWidth { get; set; }
-        public int DesignAreaMinHeight { get; set; }
-        public bool ShouldChange { get; private set; }
-    }
 }

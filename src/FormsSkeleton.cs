@@ -28,9 +28,5 @@ namespace PetriTool
         public void SetMessage(string message) { }
     }
 
-    public class FormAboutBox : Form
-    {
-        internal List<AddinDescriptor> AddinDescriptors { get; set; }
-    }
 
 }

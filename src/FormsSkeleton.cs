@@ -22,11 +22,6 @@ namespace PetriTool
         public void MouseMoveEventHandler(object sender, MouseEventArgs e) { }
     }
 
-    public class FormNetLoading : Form
-    {
-        public void ShowLoadedItems(int count, pnElementType elementType) { }
-        public void SetMessage(string message) { }
-    }
 
 
 }

@@ -6,13 +6,6 @@ using PetriNetBase;
 
 namespace PetriTool
 {
-    public class FormElementProperties : Form
-    {
-        public FormElementProperties(FormChild owner) { throw new NotImplementedException(); }
-        public void SetSelectedObject(Element element) { }
-        public void SetSelectedObjects(Element[] elements) { }
-        public void RefreshData() { }
-    }
 
     public class FormEditHelper : Form
     {

@@ -48,6 +48,7 @@ namespace PetriTool
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Properties";
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FormElementProperties_FormClosed);
             this.ResumeLayout(false);
 
         }

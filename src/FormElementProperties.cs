@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using PetriNetBase;
 
@@ -14,12 +15,20 @@ namespace PetriTool
         /// </summary>
         private FormChild owner;
 
+        /// <summary>
+        /// The owner's net when the shown elements were last looked up. Undo and redo replace it
+        /// with a clone.
+        /// </summary>
+        private PetriNet boundNet;
+
         #region Constructors
 
         public FormElementProperties(FormChild owner)
         {
             InitializeComponent();
             this.owner = owner;
+            // Undo and redo do not tell the property windows, so the window checks when idle.
+            Application.Idle += Application_Idle;
         }
 
         #endregion
@@ -27,12 +36,14 @@ namespace PetriTool
         public void SetSelectedObject(Element element)
         {
             pgProperties.SelectedObject = element;
-            Text = "Properties - " + element.GetDescription();
+            boundNet = owner.GetActualNet();
+            Text = "Properties - " + element.Id;
         }
 
         public void SetSelectedObjects(Element[] elements)
         {
             pgProperties.SelectedObjects = elements;
+            boundNet = owner.GetActualNet();
             Text = string.Format("Properties - {0} elements", elements.Length);
         }
 
@@ -47,7 +58,65 @@ namespace PetriTool
             pgProperties.Refresh();
         }
 
+        #region Private functions
+
+        /// <summary>
+        /// Undo and redo replace the owner's net with a clone, so the shown elements may no longer
+        /// be part of it. They are swapped for the elements with the same Id in the current
+        /// hierarchy; elements that no longer exist are dropped.
+        /// </summary>
+        private void RebindToCurrentNet()
+        {
+            object[] shown = pgProperties.SelectedObjects;
+            if (shown == null || shown.Length == 0)
+                return;
+
+            PetriNet root = owner.GetActualNet().GetRootNet();
+            List<Element> current = new List<Element>();
+            bool changed = false;
+            foreach (object o in shown)
+            {
+                Element found = FindById(root, ((Element)o).Id);
+                if (found != null)
+                    current.Add(found);
+                changed |= found != o;
+            }
+            if (changed)
+                pgProperties.SelectedObjects = current.ToArray();
+        }
+
+        private static Element FindById(PetriNet net, string id)
+        {
+            foreach (Element element in net.Elements)
+            {
+                if (element.Id == id)
+                    return element;
+            }
+            foreach (PetriNet subnet in net.Subnets)
+            {
+                Element found = FindById(subnet, id);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        #endregion
+
         #region Form events
+
+        private void Application_Idle(object sender, EventArgs e)
+        {
+            if (owner.GetActualNet() == boundNet)
+                return;
+            boundNet = owner.GetActualNet();
+            RebindToCurrentNet();
+        }
+
+        private void FormElementProperties_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            Application.Idle -= Application_Idle;
+        }
 
         private void pgProperties_PropertyValueChanged(object s, PropertyValueChangedEventArgs e)
         {

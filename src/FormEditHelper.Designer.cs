@@ -84,6 +84,7 @@ namespace PetriTool
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Text = "Edit helper";
+            this.Load += new System.EventHandler(this.FormEditHelper_Load);
             ((System.ComponentModel.ISupportInitialize)(this.nudValue)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -27,6 +27,12 @@ namespace PetriTool
         /// </summary>
         private bool loading;
 
+        /// <summary>
+        /// The top of the value row below the name row, read when the window loads, after the
+        /// controls are scaled to the font; 0 before.
+        /// </summary>
+        private int valueRowTop;
+
         #region Constructors
 
         public FormEditHelper(PictureBox designArea, FormChild owner)
@@ -85,11 +91,17 @@ namespace PetriTool
                 ApplyName();
                 element = null;
             }
-            else if (element == null)
+            else if (element == null || Visible)
             {
                 return;
             }
+
+            // Mono focuses a control of a form it shows, ShowWithoutActivation or not, so the
+            // focus goes back to the owner's control, usually the design panel.
+            Control focused = owner.ActiveControl;
             Visible = visible;
+            if (visible && focused != null)
+                focused.Focus();
         }
 
         /// <summary>
@@ -118,13 +130,15 @@ namespace PetriTool
 
             lbNameCaption.Visible = tbName.Visible = hasName;
             lbValueCaption.Visible = nudValue.Visible = hasValue;
+            if (valueRowTop == 0)
+                return;
 
-            int valueTop = hasName ? 30 : 4;
-            nudValue.Top = valueTop;
-            lbValueCaption.Top = valueTop + 3;
-            ClientSize = new Size(ClientSize.Width, (hasName && hasValue) ? 54 : 28);
-
-            Text = element.GetDescription();
+            // A single row sits where the name row is. The window ends below the last row with the
+            // margin above the first.
+            nudValue.Top = hasName ? valueRowTop : tbName.Top;
+            lbValueCaption.Top = lbNameCaption.Top + nudValue.Top - tbName.Top;
+            Control lastRow = hasValue ? (Control)nudValue : tbName;
+            ClientSize = new Size(ClientSize.Width, lastRow.Bottom + tbName.Top);
         }
 
         private void FillValues()
@@ -132,6 +146,10 @@ namespace PetriTool
             loading = true;
             try
             {
+                // The description shows values, such as the tokens of a place.
+                if (Text != element.GetDescription())
+                    Text = element.GetDescription();
+
                 Node node = element as Node;
                 if (node != null)
                 {
@@ -192,11 +210,19 @@ namespace PetriTool
                 return;
             node.Name = tbName.Text;
             owner.SignalPetriNetChanged();
+            Text = element.GetDescription();
         }
 
         #endregion
 
         #region Form events
+
+        private void FormEditHelper_Load(object sender, EventArgs e)
+        {
+            valueRowTop = nudValue.Top;
+            if (element != null)
+                LayoutFor(element);
+        }
 
         private void tbName_KeyDown(object sender, KeyEventArgs e)
         {
@@ -232,6 +258,7 @@ namespace PetriTool
             else
                 return;
             owner.SignalPetriNetChanged();
+            Text = element.GetDescription();
         }
 
         #endregion

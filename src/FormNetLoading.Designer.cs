@@ -142,6 +142,7 @@ namespace PetriTool
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Opening net";
             this.TopMost = true;
+            this.Load += new System.EventHandler(this.FormNetLoading_Load);
             ((System.ComponentModel.ISupportInitialize)(this.pbLoading)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace PetriTool
@@ -49,6 +50,13 @@ namespace PetriTool
         }
 
         #region Form events
+
+        private void FormNetLoading_Load(object sender, EventArgs e)
+        {
+            // Mono sizes a window without control box too small once the font scaling is done,
+            // which cut off the Abort button, so the height is taken from the controls.
+            ClientSize = new Size(ClientSize.Width, btnAbort.Bottom + pbLoading.Top);
+        }
 
         private void btnAbort_Click(object sender, EventArgs e)
         {

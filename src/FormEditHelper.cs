@@ -163,8 +163,9 @@ namespace PetriTool
                 Edge edge = element as Edge;
                 if (place != null)
                 {
+                    // Ctrl+minus on the canvas can take a place below zero tokens.
                     lbValueCaption.Text = "Tokens:";
-                    nudValue.Minimum = 0;
+                    nudValue.Minimum = Math.Min(0, place.InitialTokenCount);
                     nudValue.Value = place.InitialTokenCount;
                 }
                 else if (edge != null)

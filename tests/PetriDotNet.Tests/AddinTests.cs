@@ -42,13 +42,6 @@ namespace PetriDotNet.Tests
             public void Dispose() { timer.Dispose(); }
         }
 
-        static FormMain NewForm(bool consoleCommands, params string[] args)
-        {
-            // Main sets the arguments before it makes the form.
-            typeof(FormMain).GetProperty("CmdLineArguments").SetValue(null, new List<string>(args));
-            return new FormMain(consoleCommands);
-        }
-
         static object Call(FormMain form, string method, params object[] args)
         {
             return typeof(FormMain).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
@@ -60,7 +53,7 @@ namespace PetriDotNet.Tests
         /// </summary>
         static FormMain FormWithExample()
         {
-            FormMain form = NewForm(false);
+            FormMain form = EditingTests.NewMain(false);
             form.Show();
             string dll = typeof(CountElements).Assembly.Location;
             Call(form, "AddNewPlugin", dll, typeof(CountElements));
@@ -171,7 +164,7 @@ namespace PetriDotNet.Tests
             try
             {
                 using (Dialogs dialogs = new Dialogs())
-                using (FormMain form = NewForm(true, "consolecommands"))
+                using (FormMain form = EditingTests.NewMain(true, "consolecommands"))
                 {
                     form.Show();
                     Assert.Single(form.MdiChildren);
@@ -194,7 +187,7 @@ namespace PetriDotNet.Tests
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             string latest = PetriUpdater.PetriUpdate.LatestFile;
             using (Dialogs dialogs = new Dialogs())
-            using (FormMain form = NewForm(false))
+            using (FormMain form = EditingTests.NewMain(false))
             {
                 File.WriteAllText(latest, "1.0.0.1");
                 Call(form, "CheckUpdate");

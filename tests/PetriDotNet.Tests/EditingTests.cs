@@ -16,10 +16,18 @@ namespace PetriDotNet.Tests
     /// </summary>
     public class EditingTests
     {
+        /// <summary>
+        /// The main window as Main makes it, after setting the command-line arguments.
+        /// </summary>
+        internal static FormMain NewMain(bool consoleCommands, params string[] args)
+        {
+            typeof(FormMain).GetProperty("CmdLineArguments").SetValue(null, new List<string>(args));
+            return new FormMain(consoleCommands);
+        }
+
         internal static FormChild NewChild(out FormMain main)
         {
-            typeof(FormMain).GetProperty("CmdLineArguments").SetValue(null, new List<string>());
-            main = new FormMain(false);
+            main = NewMain(false);
             main.InvokeCommand(Commands.cmd_new);
             return (FormChild)main.MdiChildren.Last();
         }

@@ -18,10 +18,8 @@ namespace PetriDotNet.Tests
         /// <summary>A child window with one place, selected so the main grid holds the undo snapshot.</summary>
         static FormChild ChildWithPlace(out Place place)
         {
-            // Main sets the arguments that the main window's constructor reads.
-            typeof(FormMain).GetProperty("CmdLineArguments").SetValue(null, new string[0]);
             FormChild child = new FormChild();
-            child.MdiParent = new FormMain(false);
+            child.MdiParent = EditingTests.NewMain(false);
             place = child.GetActualNet().AddPlace(new Point(50, 50));
             child.SelectAll();
             return child;

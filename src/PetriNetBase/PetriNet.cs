@@ -212,10 +212,7 @@ namespace PetriNetBase
 
         public CoarseTransition AddCoarseTransition(Point coord, PetriNet attachedNet)
         {
-            CoarseTransition coarseTransition = new CoarseTransition(this, attachedNet);
-            coarseTransition.Coordinate = coord;
-            elements.Add(coarseTransition);
-            return coarseTransition;
+            return AddAt(new CoarseTransition(this, attachedNet), coord);
         }
 
         /// <summary>
@@ -336,12 +333,19 @@ namespace PetriNetBase
 
         #region Elements
 
+        /// <summary>
+        /// Adds a new node centred on the point.
+        /// </summary>
+        private T AddAt<T>(T node, Point coord) where T : Node
+        {
+            node.Coordinate = coord;
+            elements.Add(node);
+            return node;
+        }
+
         public Place AddPlace(Point coord)
         {
-            Place place = new Place(this);
-            place.Coordinate = coord;
-            elements.Add(place);
-            return place;
+            return AddAt(new Place(this), coord);
         }
 
         public void AddPlace(Place place)
@@ -351,10 +355,7 @@ namespace PetriNetBase
 
         public ColouredPlace AddColouredPlace(Point coord)
         {
-            ColouredPlace place = new ColouredPlace(this);
-            place.Coordinate = coord;
-            elements.Add(place);
-            return place;
+            return AddAt(new ColouredPlace(this), coord);
         }
 
         public void AddColouredPlace(ColouredPlace place)
@@ -364,10 +365,8 @@ namespace PetriNetBase
 
         public Transition AddTransition(Point coord, TransitionOrientation orientation)
         {
-            Transition transition = new Transition(this);
-            transition.Coordinate = coord;
+            Transition transition = AddAt(new Transition(this), coord);
             transition.Orientation = orientation;
-            elements.Add(transition);
             return transition;
         }
 
@@ -378,10 +377,8 @@ namespace PetriNetBase
 
         public ColouredTransition AddColouredTransition(Point coord, TransitionOrientation orientation)
         {
-            ColouredTransition transition = new ColouredTransition(this);
-            transition.Coordinate = coord;
+            ColouredTransition transition = AddAt(new ColouredTransition(this), coord);
             transition.Orientation = orientation;
-            elements.Add(transition);
             return transition;
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using PetriNetBase;
 
@@ -76,29 +77,13 @@ namespace PetriTool
             bool changed = false;
             foreach (object o in shown)
             {
-                Element found = FindById(root, ((Element)o).Id);
+                Element found = root.AllElements().FirstOrDefault(element => element.Id == ((Element)o).Id);
                 if (found != null)
                     current.Add(found);
                 changed |= found != o;
             }
             if (changed)
                 pgProperties.SelectedObjects = current.ToArray();
-        }
-
-        private static Element FindById(PetriNet net, string id)
-        {
-            foreach (Element element in net.Elements)
-            {
-                if (element.Id == id)
-                    return element;
-            }
-            foreach (PetriNet subnet in net.Subnets)
-            {
-                Element found = FindById(subnet, id);
-                if (found != null)
-                    return found;
-            }
-            return null;
         }
 
         #endregion

@@ -3671,8 +3671,8 @@ namespace PetriTool
                         dictio.TryGetValue((elem as Edge).Target, out temp);
                         (elem as Edge).Target = temp as Node;
                     }
-                    elem.GetNewID();
                     elem.ContainingNet = this.pnPetriNet;
+                    elem.GetNewID();
                     this.pnPetriNet.SafeAdd(elem);
 
                     elem.Selected = true;
@@ -4775,7 +4775,7 @@ namespace PetriTool
             f.PetriNetToRun = pnRootNet;
             f.DefaultLargeScaleIterationCount = defaultLargeScaleIterationCount;
             f.ShowDialog();
-            pcDesign.Invalidate();
+            GetAndShowEnabledTransitions();
         }
 
         #endregion
@@ -5173,9 +5173,15 @@ namespace PetriTool
 
             if (Settings.Default.EditHelperFormEnabled)
             {
+                if (editHelperForm != null)
+                    return;
+                // Mono gives the keyboard focus to a form it shows; it goes back to this window.
+                Control focused = ActiveControl;
                 editHelperForm = new FormEditHelper(pcDesign, this);
                 editHelperForm.Show(this);
                 editHelperForm.Visible = false;
+                if (focused != null)
+                    focused.Focus();
                 pcDesign.MouseMove += editHelperForm.MouseMoveEventHandler;
             }
             else

@@ -1995,9 +1995,10 @@ namespace PetriTool
             VisualizeSettings.DrawEdgeSectionsArrowCap = Settings.Default.EdgeSectionsArrowCap;
             VisualizeSettings.MoreVisibleSelection = Settings.Default.MoreVisibleSelection;
             VisualizeSettings.EdgeArrowSize = Settings.Default.EdgeArrowSize;
-            // This runs with no document to act on, so the child-dependent commands start
-            // disabled.
+            // The child-dependent commands follow the active net window: disabled when none is
+            // open, enabled as its mode allows when one is.
             EnableChildMenuItems(false);
+            FormMain_MdiChildActivate(this, EventArgs.Empty);
         }
 
         private void CheckUpdate()
@@ -3046,7 +3047,7 @@ namespace PetriTool
             if (commands[Commands.cmd_toggletokengamemode].Checked == false && ActiveMdiChild != null)
             {
                 ((FormChild)ActiveMdiChild).SwitchModeTo(AppMode.TokenGameSimulationMode);
-                SetSelectedMode(AppMode.TokenGameSimulationMode);
+                SetSelectedMode(((FormChild)ActiveMdiChild).AppMode);
             }
         }
 

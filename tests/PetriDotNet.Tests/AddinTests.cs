@@ -15,16 +15,17 @@ namespace PetriDotNet.Tests
     public class AddinTests
     {
         /// <summary>
-        /// Answers No to each modal window as it opens and keeps its text (under Mono a message
-        /// box is a Form whose text is in msgbox_text), so the program's dialogs do not block.
+        /// Answers No (or as the test's answer does) to each modal window as it opens and keeps
+        /// its text (under Mono a message box is a Form whose text is in msgbox_text), so the
+        /// program's dialogs do not block.
         /// </summary>
-        sealed class Dialogs : IDisposable
+        internal sealed class Dialogs : IDisposable
         {
             public readonly List<string> Texts = new List<string>();
             public readonly List<Form> Forms = new List<Form>();
             readonly Timer timer = new Timer { Interval = 50 };
 
-            public Dialogs()
+            public Dialogs(Action<Form> answer = null)
             {
                 timer.Tick += (s, e) =>
                 {
@@ -33,7 +34,10 @@ namespace PetriDotNet.Tests
                         FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                         Texts.Add(text == null ? f.Text : (string)text.GetValue(f));
                         Forms.Add(f);
-                        f.DialogResult = DialogResult.No;
+                        if (answer == null)
+                            f.DialogResult = DialogResult.No;
+                        else
+                            answer(f);
                     }
                 };
                 timer.Start();

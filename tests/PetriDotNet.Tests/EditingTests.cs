@@ -32,6 +32,18 @@ namespace PetriDotNet.Tests
             return (FormChild)main.MdiChildren.Last();
         }
 
+        /// <summary>A shown main window, its welcome box answered, with one new net.</summary>
+        internal static FormChild ShownChild(out FormMain main)
+        {
+            using (new AddinTests.Dialogs())
+            {
+                main = NewMain(false);
+                main.Show();
+                main.InvokeCommand(Commands.cmd_new);
+            }
+            return (FormChild)main.MdiChildren.Last();
+        }
+
         [Fact]
         public void UndoAndRedoRestoreTheNet()
         {
@@ -68,6 +80,25 @@ namespace PetriDotNet.Tests
             Assert.Equal(2, net.Elements.OfType<Place>().Count());
             Assert.Equal(2, net.Subnets[1].Elements.Count(e => e is Node));
             List<string> ids = net.AllElements().Select(e => e.Id).ToList();
+            Assert.Equal(ids.Count, ids.Distinct().Count());
+            main.Dispose();
+        }
+
+        [Fact]
+        public void PastedEdgesGetIdsOfTheTargetNet()
+        {
+            FormMain main;
+            FormChild child = NewChild(out main);
+            PetriNet net = child.GetActualNet();
+            net.AddEdge(child.AddPlaceWithoutAreaCheck(new Point(50, 50)), child.AddTransitionWithoutAreaCheck(new Point(150, 50)), new List<Point>());
+
+            child.SelectAll();
+            child.CopyToClipboard(true);
+            child.PasteFromClipboard();
+            child.PasteFromClipboard();
+
+            List<string> ids = net.AllElements().Select(e => e.Id).ToList();
+            Assert.Equal(9, ids.Count);
             Assert.Equal(ids.Count, ids.Distinct().Count());
             main.Dispose();
         }

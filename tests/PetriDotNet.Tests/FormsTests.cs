@@ -4,15 +4,21 @@ using System.Reflection;
 using System.Windows.Forms;
 using PetriNetBase;
 using PetriTool;
+using PetriTool.Properties;
 using Xunit;
 
 namespace PetriDotNet.Tests
 {
     public class FormsTests
     {
-        static T Find<T>(Control parent, string name) where T : Control
+        internal static T Find<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        internal static MenuItem MenuItemOf(FormMain main, string name)
+        {
+            return (MenuItem)typeof(FormMain).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
         }
 
         /// <summary>A child window with one place, selected so the main grid holds the undo snapshot.</summary>
@@ -55,6 +61,37 @@ namespace PetriDotNet.Tests
             dlg.Show();
             Find<Button>(dlg, "btnCancel").PerformClick();
             Assert.False(dlg.ShouldChange);
+        }
+
+        [Fact]
+        public void OptionsOkKeepsTheNetCommandsAndOneEditHelper()
+        {
+            FormMain main;
+            EditingTests.ShownChild(out main);
+            int helpers = Application.OpenForms.OfType<FormEditHelper>().Count();
+            Settings.Default.EditHelperFormEnabled = true;
+            try
+            {
+                using (new AddinTests.Dialogs(f => Find<Button>(f, "btnOK").PerformClick()))
+                {
+                    main.InvokeCommand(Commands.cmd_showoptions);
+                    main.InvokeCommand(Commands.cmd_showoptions);
+                    Assert.True(MenuItemOf(main, "mnuFileSave").Enabled);
+                    Assert.Equal(helpers + 1, Application.OpenForms.OfType<FormEditHelper>().Count());
+
+                    Settings.Default.EditHelperFormEnabled = false;
+                    main.InvokeCommand(Commands.cmd_close);
+                    main.InvokeCommand(Commands.cmd_showoptions);
+                    Assert.False(MenuItemOf(main, "mnuFileSave").Enabled);
+                }
+            }
+            finally
+            {
+                // Options > OK saves the settings; the next run starts without the helper.
+                Settings.Default.EditHelperFormEnabled = false;
+                Settings.Default.Save();
+            }
+            main.Dispose();
         }
 
         [Fact]

@@ -1,8 +1,10 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Windows.Forms;
 using PetriNetBase;
 using PetriNetBase.PNException;
+using PetriTool;
 using Xunit;
 
 // Windows Forms under Mono wants one UI thread: the tests run one after another.
@@ -79,6 +81,58 @@ namespace PetriDotNet.Tests
 
             PNResetException e = Assert.Throws<PNResetException>(() => net.ResetNet());
             Assert.Contains("p1", e.ErrorMessage);
+        }
+
+        /// <summary>A shown main window with one new net: p1 (one token) -> t1 -> p2.</summary>
+        private static FormChild ShownChildWithChain(out FormMain main, out Place input)
+        {
+            FormChild child = EditingTests.ShownChild(out main);
+            Place output;
+            Chain(child.GetActualNet(), out input, out output);
+            input.InitialTokenCount = 1;
+            return child;
+        }
+
+        [Fact]
+        public void ARefusedStartLeavesDesignModeChecked()
+        {
+            FormMain main;
+            Place input;
+            FormChild child = ShownChildWithChain(out main, out input);
+            input.InitialTokenCount = -1;
+            using (new AddinTests.Dialogs())
+                main.InvokeCommand(Commands.cmd_toggletokengamemode);
+            Assert.Equal(AppMode.DesignMode, child.AppMode);
+            Assert.True(FormsTests.MenuItemOf(main, "mnuModeDesign").Checked);
+
+            input.InitialTokenCount = 1;
+            main.InvokeCommand(Commands.cmd_toggletokengamemode);
+            Assert.Equal(AppMode.TokenGameSimulationMode, child.AppMode);
+            main.Dispose();
+        }
+
+        [Fact]
+        public void ALargeScaleRunRefreshesTheEnabledTransitions()
+        {
+            FormMain main;
+            Place input;
+            FormChild child = ShownChildWithChain(out main, out input);
+            input.InitialTokenCount = 10;
+            main.InvokeCommand(Commands.cmd_toggletokengamemode);
+            ListBox enabled = FormsTests.Find<ListBox>(child, "lbEnabledTransitions");
+            Assert.Single(enabled.Items);
+
+            FormsTests.Find<TabControl>(child, "tcTokenGame").SelectedIndex = 1;
+            using (new AddinTests.Dialogs(f =>
+            {
+                FormsTests.Find<NumericUpDown>(f, "nudNumberOfFirings").Value = 10;
+                FormsTests.Find<Button>(f, "btnRun").PerformClick();
+                FormsTests.Find<Button>(f, "btnOK").PerformClick();
+            }))
+                FormsTests.Find<Button>(child, "btnRunLargeScale").PerformClick();
+            Assert.Equal(0, input.TokenCount);
+            Assert.Empty(enabled.Items);
+            main.Dispose();
         }
 
         [Fact]

@@ -83,13 +83,12 @@ namespace PetriDotNet.Tests
             Assert.Contains("p1", e.ErrorMessage);
         }
 
-        /// <summary>A shown main window with one new net: p1 (one token) -> t1 -> p2.</summary>
+        /// <summary>A shown main window with one new net: p1 -> t1 -> p2.</summary>
         private static FormChild ShownChildWithChain(out FormMain main, out Place input)
         {
             FormChild child = EditingTests.ShownChild(out main);
             Place output;
             Chain(child.GetActualNet(), out input, out output);
-            input.InitialTokenCount = 1;
             return child;
         }
 

@@ -147,8 +147,9 @@ namespace PetriTool
             try
             {
                 // The description shows values, such as the tokens of a place.
-                if (Text != element.GetDescription())
-                    Text = element.GetDescription();
+                string description = element.GetDescription();
+                if (Text != description)
+                    Text = description;
 
                 Node node = element as Node;
                 if (node != null)

@@ -28,12 +28,9 @@ namespace PetriTool
             switch (elementType)
             {
                 case pnElementType.etPlace:
-                case pnElementType.etColouredPlace:
                     lbPlaces.Text = count.ToString();
                     break;
                 case pnElementType.etTransition:
-                case pnElementType.etColouredTransition:
-                case pnElementType.etCoarseTransition:
                     lbTransitions.Text = count.ToString();
                     break;
                 case pnElementType.etEdge:

@@ -328,7 +328,7 @@ namespace PetriNetBase
 
         #region PNML
 
-        private void ReadLabelPlacement(XmlNode toolspecific)
+        protected void ReadLabelPlacement(XmlNode toolspecific)
         {
             string align = XmlHelper.GetToolspecificValue(toolspecific, "textalign");
             if (align != null)

@@ -229,7 +229,11 @@ namespace PetriNetBase
         public List<Node> GetNonReferencedNodes(bool places)
         {
             if (places)
-                return elements.OfType<Place>().Where(p => !p.HasChildReferences()).Cast<Node>().ToList();
+            {
+                // One pass over the hierarchy, not one per place.
+                HashSet<Node> referenced = new HashSet<Node>(GetRootNet().AllElements().OfType<ReferencePlace>().Select(r => r.ReferenceParent));
+                return elements.OfType<Place>().Where(p => !referenced.Contains(p)).Cast<Node>().ToList();
+            }
             return elements.OfType<TransitionNode>().Cast<Node>().ToList();
         }
 

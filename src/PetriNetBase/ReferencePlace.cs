@@ -84,10 +84,8 @@ namespace PetriNetBase
             if (graphics != null && graphics["position"] != null)
                 Coordinate = XmlHelper.GetPointFromNode(graphics["position"]);
             XmlNode toolspecific = XmlHelper.GetToolspecificNode(pnmlNode.ChildNodes);
-            string value = XmlHelper.GetToolspecificValue(toolspecific, "textalign");
-            if (value != null)
-                TextAlign = (Directions)Enum.Parse(typeof(Directions), value);
-            value = XmlHelper.GetToolspecificValue(toolspecific, "direction");
+            ReadLabelPlacement(toolspecific);
+            string value = XmlHelper.GetToolspecificValue(toolspecific, "direction");
             if (value != null)
                 visualEdge.Direction = (VisualEdge.VisualEdgeDirection)Enum.Parse(typeof(VisualEdge.VisualEdgeDirection), value);
         }

@@ -138,7 +138,7 @@ namespace PetriNetBase.CPN
         /// "{red, green}", an integer range "1..3" or the name of one of the types.
         /// </summary>
         /// <exception cref="ArgumentException">The definition is not valid; the message says why.</exception>
-        internal static List<TokenTypeComponent> ParseDefinition(string definition, IEnumerable<ColouredTokenType> types)
+        internal static List<TokenTypeComponent> ParseDefinition(string definition, ComplexTokenTypeCollection types)
         {
             List<TokenTypeComponent> result = new List<TokenTypeComponent>();
             foreach (string rawPart in Regex.Split(definition ?? "", @"\s+x\s+|\*"))
@@ -165,7 +165,7 @@ namespace PetriNetBase.CPN
                 }
                 else
                 {
-                    ColouredTokenType type = types.FirstOrDefault(t => t.Name == part);
+                    ColouredTokenType type = types.Find(part);
                     if (type == null)
                         throw new ArgumentException(string.Format(
                             "\"{0}\" is neither {{constants}}, a range such as 1..3, nor the name of a token type.", part));

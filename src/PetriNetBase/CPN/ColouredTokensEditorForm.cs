@@ -12,7 +12,6 @@ namespace PetriNetBase.CPN
     public partial class ColouredTokensEditorForm : Form
     {
         private readonly MultiSet<ColouredDescartesToken> tokens = new MultiSet<ColouredDescartesToken>();
-        private readonly List<ColouredDescartesToken> listed = new List<ColouredDescartesToken>();
         private ColouredPlace place;
 
         public ColouredTokensEditorForm()
@@ -71,11 +70,9 @@ namespace PetriNetBase.CPN
 
         private void FillList()
         {
-            listed.Clear();
             lbTokens.Items.Clear();
             foreach (KeyValuePair<ColouredDescartesToken, int> token in tokens)
             {
-                listed.Add(token.Key);
                 lbTokens.Items.Add(token.Value + " x " + token.Key.ValueString);
             }
         }
@@ -94,7 +91,7 @@ namespace PetriNetBase.CPN
             if (lbTokens.SelectedIndex < 0)
                 return;
             MultiSet<ColouredDescartesToken> line = new MultiSet<ColouredDescartesToken>();
-            ColouredDescartesToken token = listed[lbTokens.SelectedIndex];
+            ColouredDescartesToken token = tokens.ElementAt(lbTokens.SelectedIndex).Key;
             line.Add(token, tokens.CountOf(token));
             tokens.Remove(line);
             FillList();

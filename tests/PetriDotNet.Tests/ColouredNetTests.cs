@@ -176,32 +176,22 @@ namespace PetriDotNet.Tests
                 ColouredTransition t;
                 PetriNet net = BuildNet(out p1, out t, out p2);
                 t.Guard = "x = green";
-                string file = Path.Combine(Path.GetTempPath(), "cpn-test-" + Guid.NewGuid() + extension);
-                try
-                {
-                    Assert.True(FileHandlingHelper.SavePetriNet(net, file));
-                    PetriNet loaded = new PetriNet();
-                    Assert.True(FileHandlingHelper.OpenPetriNet(file, ref loaded));
+                PetriNet loaded = FileTests.SaveAndOpen(net, extension);
 
-                    ColouredNetData data = loaded.ColouredNetData;
-                    Assert.Equal(new[] { "Colour: {red,green}", "Pair: Colour{red,green} x 1..2" },
-                        data.ComplexTokenTypes.Select(c => c.LongName));
-                    Assert.Equal("x : Colour", data.Variables.Single().ToString());
-                    ColouredPlace[] places = loaded.Elements.OfType<ColouredPlace>().ToArray();
-                    Assert.Equal("1'green 2'red", Marking(places[0], true));
-                    Assert.Same(data.ComplexTokenTypes[0], places[1].TokenType);
-                    Assert.Equal(new[] { "x", "x" }, loaded.Elements.OfType<ColouredEdge>().Select(e => e.InscriptionText));
-                    ColouredTransition transition = loaded.Elements.OfType<ColouredTransition>().Single();
-                    Assert.Equal("x = green", transition.Guard);
+                ColouredNetData data = loaded.ColouredNetData;
+                Assert.Equal(new[] { "Colour: {red,green}", "Pair: Colour{red,green} x 1..2" },
+                    data.ComplexTokenTypes.Select(c => c.LongName));
+                Assert.Equal("x : Colour", data.Variables.Single().ToString());
+                ColouredPlace[] places = loaded.Elements.OfType<ColouredPlace>().ToArray();
+                Assert.Equal("1'green 2'red", Marking(places[0], true));
+                Assert.Same(data.ComplexTokenTypes[0], places[1].TokenType);
+                Assert.Equal(new[] { "x", "x" }, loaded.Elements.OfType<ColouredEdge>().Select(e => e.InscriptionText));
+                ColouredTransition transition = loaded.Elements.OfType<ColouredTransition>().Single();
+                Assert.Equal("x = green", transition.Guard);
 
-                    loaded.ResetNet();
-                    Assert.True(loaded.FireTransition(transition, false));
-                    Assert.Equal("1'green", Marking(places[1]));
-                }
-                finally
-                {
-                    File.Delete(file);
-                }
+                loaded.ResetNet();
+                Assert.True(loaded.FireTransition(transition, false));
+                Assert.Equal("1'green", Marking(places[1]));
             }
         }
     }

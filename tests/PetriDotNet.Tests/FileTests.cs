@@ -40,7 +40,7 @@ namespace PetriDotNet.Tests
             return net;
         }
 
-        private static PetriNet SaveAndOpen(PetriNet net, string extension)
+        internal static PetriNet SaveAndOpen(PetriNet net, string extension)
         {
             string file = Path.Combine(Path.GetTempPath(), "petridotnet-test" + extension);
             Assert.True(FileHandlingHelper.SavePetriNet(net, file));

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using System.Drawing;
@@ -44,15 +45,15 @@ namespace PetriTool
         private static bool SavePetriNetToBinary(string FileName, PetriNet pn)
         {
             MakeBackupOfLastVersion(FileName);
-            System.IO.FileStream ostream = System.IO.File.OpenWrite(FileName);
-            if (ostream != null)
-            {
-                BinaryFormatter bFormat = new BinaryFormatter();
-                bFormat.Serialize(ostream, Assembly.GetExecutingAssembly().GetName().Version);
-                bFormat.Serialize(ostream, pn);
-                ostream.Close();
-                return true;
-            }
+            using (System.IO.FileStream ostream = System.IO.File.OpenWrite(FileName))
+                if (ostream != null)
+                {
+                    BinaryFormatter bFormat = new BinaryFormatter();
+                    bFormat.Serialize(ostream, Assembly.GetExecutingAssembly().GetName().Version);
+                    bFormat.Serialize(ostream, pn);
+                    ostream.Close();
+                    return true;
+                }
 
             string messageTitle = "Cannot save file";
             string message = "Error occured during saving file : file stream could not be opened.\nFile could not be saved.";
@@ -146,39 +147,72 @@ namespace PetriTool
 
         #region Save and Load
 
+        /// <summary>
+        /// Lets a .pn file create only the types a saved net holds: those of this assembly and
+        /// the framework's lists, dictionaries, Guid, Version, Point and Color. Any other type
+        /// stops the loading as an invalid file.
+        /// </summary>
+        private sealed class NetFileBinder : SerializationBinder
+        {
+            private static readonly Type[] frameworkTypes = { typeof(List<>), typeof(Dictionary<,>), typeof(KeyValuePair<,>),
+                EqualityComparer<string>.Default.GetType().GetGenericTypeDefinition(), typeof(Guid), typeof(Version), typeof(Point), typeof(Color) };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName);
+                if (type == null || !Allowed(type))
+                    throw new SerializationException("The file holds a type that is not part of a Petri net: " + typeName);
+                return type;
+            }
+
+            private static bool Allowed(Type type)
+            {
+                if (type.IsArray)
+                    return Allowed(type.GetElementType());
+                if (type.IsGenericType && !type.IsGenericTypeDefinition)
+                    return Allowed(type.GetGenericTypeDefinition()) && type.GetGenericArguments().All(Allowed);
+                return type.IsPrimitive || type == typeof(string) || frameworkTypes.Contains(type)
+                    || (type.Assembly == typeof(PetriNet).Assembly && !typeof(Delegate).IsAssignableFrom(type));
+            }
+        }
+
         private static bool OpenPetriNetFromBinary(string FileName, ref PetriNet pn)
         {
-            FileStream istream = new FileStream(FileName, FileMode.Open, FileAccess.Read);
-            BinaryFormatter bFormatIn = new BinaryFormatter();
-
-            Version objVersion = (Version)bFormatIn.Deserialize(istream);
-
-            if (objVersion > Assembly.GetExecutingAssembly().GetName().Version)
+            using (FileStream istream = new FileStream(FileName, FileMode.Open, FileAccess.Read))
             {
-                string messageTitle = "Cannot open file";
-                string message = "This Petri net was created with a later version of PetriDotNet, therefore cannot be opened." +
-                    "\nCurrent version: " + Assembly.GetExecutingAssembly().GetName().Version.ToString() +
-                    "\nFile created with version: " + objVersion.ToString();
-                MessageBoxButtons buttons = MessageBoxButtons.OK;
-                MessageBox.Show(message, messageTitle, buttons, MessageBoxIcon.Error);
-            }
+                BinaryFormatter bFormatIn = new BinaryFormatter();
+                bFormatIn.Binder = new NetFileBinder();
 
-            else if (objVersion.Major != Assembly.GetExecutingAssembly().GetName().Version.Major
-                || objVersion.Minor != Assembly.GetExecutingAssembly().GetName().Version.Minor)
-            {
-                string messageTitle = "Warning";
-                string message = "This Petri net was created with a previous version of PetriDotNet, therefore it may content errors." +
-                    "\nCurrent version: " + Assembly.GetExecutingAssembly().GetName().Version.ToString() +
-                    "\nFile created with version: " + objVersion.ToString();
-                MessageBoxButtons buttons = MessageBoxButtons.OK;
-                MessageBox.Show(message, messageTitle, buttons, MessageBoxIcon.Warning);
-            }
+                Version objVersion = (Version)bFormatIn.Deserialize(istream);
 
-            pn = (PetriNet)bFormatIn.Deserialize(istream);
-            istream.Close();
-            pn.RefreshNextId();
-            pn.FileName = FileName;
-            return true;
+                if (objVersion > Assembly.GetExecutingAssembly().GetName().Version)
+                {
+                    string messageTitle = "Cannot open file";
+                    string message = "This Petri net was created with a later version of PetriDotNet, therefore cannot be opened." +
+                        "\nCurrent version: " + Assembly.GetExecutingAssembly().GetName().Version.ToString() +
+                        "\nFile created with version: " + objVersion.ToString();
+                    MessageBoxButtons buttons = MessageBoxButtons.OK;
+                    MessageBox.Show(message, messageTitle, buttons, MessageBoxIcon.Error);
+                    return false;
+                }
+
+                else if (objVersion.Major != Assembly.GetExecutingAssembly().GetName().Version.Major
+                    || objVersion.Minor != Assembly.GetExecutingAssembly().GetName().Version.Minor)
+                {
+                    string messageTitle = "Warning";
+                    string message = "This Petri net was created with a previous version of PetriDotNet, therefore it may content errors." +
+                        "\nCurrent version: " + Assembly.GetExecutingAssembly().GetName().Version.ToString() +
+                        "\nFile created with version: " + objVersion.ToString();
+                    MessageBoxButtons buttons = MessageBoxButtons.OK;
+                    MessageBox.Show(message, messageTitle, buttons, MessageBoxIcon.Warning);
+                }
+
+                pn = (PetriNet)bFormatIn.Deserialize(istream);
+                istream.Close();
+                pn.RefreshNextId();
+                pn.FileName = FileName;
+                return true;
+            }
         }
 
         private static bool OpenPetriNetFromEPNML(string FileName, ref PetriNet pn)
@@ -510,8 +544,8 @@ namespace PetriTool
                 {
                     XmlDocument doc = new XmlDocument();
                     XmlReader read = XmlReader.Create(fsIn, null);
-                    doc.Load(read);
-                    fsIn.Close();
+                    try { doc.Load(read); }
+                    finally { fsIn.Close(); }
                     XmlElement rootElement = doc.DocumentElement;
                     XmlNamespaceManager nsmgr = new XmlNamespaceManager(doc.NameTable);
                     nsmgr.AddNamespace("x", rootElement.NamespaceURI);
@@ -812,12 +846,14 @@ namespace PetriTool
             catch (PetriNetException ex)
             {
                 InfoMessageHelper.ShowErrorExceptionMessage(ex);
+                return false;
             }
             catch (Exception e)
             {
                 Feedback.FeedbackQuestion(e.Message);
+                return false;
             }
-            finally { writer.Close(); }
+            finally { if (writer != null) writer.Close(); }
 
             return true;
         }

@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 
@@ -337,6 +338,7 @@ namespace PetriTool
                 DesignCursorNoEdge.Dispose();
                 DesignCursorNoToken.Dispose();
                 DesignCursorRotate.Dispose();
+                timer.Dispose();
             }
             base.Dispose(disposing);
             GC.Collect();
@@ -1528,7 +1530,9 @@ namespace PetriTool
 
             if (pbOverview.Visible)
             {
+                Image oldOverview = pbOverview.Image;
                 pbOverview.Image = new Bitmap(pcDesign.Width, pcDesign.Height);
+                if (oldOverview != null) oldOverview.Dispose();
                 // The visible viewport is shaded on the overview image. DisplayRectangle is
                 // negative by the scroll offset when scrolled, so it is negated to get the view's
                 // position on the canvas.
@@ -1537,10 +1541,12 @@ namespace PetriTool
                     -pnlDesign.DisplayRectangle.Y, 
                     pnlDesign.Width, 
                     pnlDesign.Height);
-                Graphics.FromImage(pbOverview.Image).FillRectangle(
-                    new SolidBrush(Color.FromArgb(255, Color.LightBlue)), 
-                    recView);
-                pnPetriNet.Draw(new ScreenGraphicsAdapter(Graphics.FromImage(pbOverview.Image)), this.appMode);
+                using (Graphics overview = Graphics.FromImage(pbOverview.Image))
+                using (SolidBrush viewBrush = new SolidBrush(Color.FromArgb(255, Color.LightBlue)))
+                {
+                    overview.FillRectangle(viewBrush, recView);
+                    pnPetriNet.Draw(new ScreenGraphicsAdapter(overview), this.appMode);
+                }
             }
         }
         #endregion
@@ -1855,7 +1861,7 @@ namespace PetriTool
             }
             // The flag is set when the stack is already full, before the push. Undo reads it so it
             // never reports the document as saved once the stack has been full.
-            if (UndoStack.Count == UndoStack.Capacity)
+            if (UndoStack.Count >= UndoStack.Capacity)
                 UndoStackExceeded = true;
             UndoStack.Push(pn);
             RedoStack.Clear();
@@ -2087,6 +2093,7 @@ namespace PetriTool
                 if (DrawState == pnDrawState.dsEdgeDrawing)
                 {
                     DrawState = pnDrawState.dsEdge;
+                    GumLinePoints.Clear();
                     pnlDesign.ContextMenu = null;
                 }
                 if (ElementTypeOnMousePos == pnElementType.etNothing)
@@ -3026,6 +3033,7 @@ namespace PetriTool
                 {
                     // Ctrl with an arrow key moves the name label of every selected node to that
                     // side.
+                    MaintainUndoRedoStack();
                     Directions AlignTo = Directions.South;
                     switch (e.KeyCode)
                     {
@@ -3042,6 +3050,7 @@ namespace PetriTool
                 // Ctrl + +/- : Token/Weight change
                 if (e.KeyCode == Keys.Add || e.KeyCode == Keys.Subtract)
                 {
+                    MaintainUndoRedoStack();
                     int change = 0;
                     if (e.KeyCode == Keys.Add) change = 1;
                     else if (e.KeyCode == Keys.Subtract) change = -1;
@@ -3380,6 +3389,8 @@ namespace PetriTool
             // offsets.
             Node n = ClipboardElements[FirstNodeElementIndex(ClipboardElements)] as Node;
             Point loc = new Point(15, 15);
+            // MoveElements would move an edge point cached by the context menu instead.
+            EdgeWithMovingEdgePoint = null;
 
             loc.Y += pnlDesign.VerticalScroll.Value;
             loc.X += pnlDesign.HorizontalScroll.Value;
@@ -3411,10 +3422,11 @@ namespace PetriTool
 
         /// <summary>
         /// Returns null and no coarse transition for a root net, since only a net with a parent can
-        /// be duplicated as a sibling subnet. Nodes are copied in a first pass so that the second
-        /// pass can map each edge's ends through the old-to-new dictionary.
+        /// be duplicated as a subnet, of the given parent or else as a sibling. Nodes are copied in
+        /// a first pass so that the second pass can map each edge's ends through the old-to-new
+        /// dictionary.
         /// </summary>
-        public PetriNet MakeCopyOfNet(PetriNet pn, Dictionary<string, Element> customReferences, out CoarseTransition ct)
+        public PetriNet MakeCopyOfNet(PetriNet pn, Dictionary<string, Element> customReferences, out CoarseTransition ct, PetriNet parent = null)
         {
             if (pn.Parent == null)
             {
@@ -3424,14 +3436,14 @@ namespace PetriTool
 
             if (customReferences == null) customReferences = new Dictionary<string, Element>();
 
-            PetriNet newNet = pn.Parent.AddSubnet();
+            PetriNet newNet = (parent ?? pn.Parent).AddSubnet();
             ct = newNet.Parent.AddCoarseTransition(new Point(10,10), newNet);
              
             RefreshNetHierarchyTree();
 
             Dictionary<Element, Element> dictio = new Dictionary<Element, Element>();
 
-            foreach (Element elem in pn.Elements)
+            foreach (Element elem in pn.Elements.OrderBy(e => e is CoarseTransition))
             {
                 if (elem is Edge) continue;
                 if (elem is ReferencePlace)
@@ -3456,9 +3468,12 @@ namespace PetriTool
                 if (elem is CoarseTransition)
                 {
                     CoarseTransition newNewCT;
-                    // Nested coarse transitions are copied recursively with the same reference
-                    // map. Their inner nodes are not added to this level's dictionary.
-                    MakeCopyOfNet((elem as CoarseTransition).AttachedNet, customReferences, out newNewCT);
+                    // Nested coarse transitions are copied recursively into the new net, after
+                    // its nodes, so references to this level's places point to their copies.
+                    // Their inner nodes are not added to this level's dictionary.
+                    Dictionary<string, Element> nestedReferences = new Dictionary<string, Element>(customReferences);
+                    foreach (KeyValuePair<Element, Element> copied in dictio) nestedReferences[copied.Key.Id] = copied.Value;
+                    MakeCopyOfNet((elem as CoarseTransition).AttachedNet, nestedReferences, out newNewCT, newNet);
                     newNewCT.Coordinate = (elem as CoarseTransition).Coordinate;
                     continue;
                 }
@@ -3481,9 +3496,10 @@ namespace PetriTool
                     continue;
                 }
             }
+            // Visual edges of nested coarse transitions were made with their copies.
             foreach (Element elem in pn.Elements)
             {
-                if (elem is Edge)
+                if (elem is Edge && !(elem is VisualEdge))
                 {
                     Edge cloned = elem.Clone(newNet) as Edge;
                     Element source, target;
@@ -3953,12 +3969,15 @@ namespace PetriTool
         }
 
         /// <summary>
-        /// The orphan check runs first. The copy uses the already-adjusted selection, and the
-        /// deletion supplies the single undo entry.
+        /// The orphan checks for deleting and copying run first; a cancel in either cuts nothing.
+        /// The copy uses the already-adjusted selection, and the deletion supplies the single
+        /// undo entry.
         /// </summary>
         public void CutSelectedElements()
         {
             if (!CheckOrphanEdgesDelete(false)) return;
+
+            if (!CheckOrphanEdgesCopy(false)) return;
 
             // Undohoz a törlés kerüljön.
             CopyToClipboard(false);
@@ -4424,8 +4443,9 @@ namespace PetriTool
         private void FitToNetOnOpen(PetriNet pn)
         {
             Rectangle r = GetElementsRectangle(pn.Elements);
-            pcDesign.Width = Math.Max(r.Left + r.Width + 15, 50);
-            pcDesign.Height = Math.Max(r.Top + r.Height + 15, 50);
+            // A subnet only widens the area that the root net and the subnets before it need.
+            pcDesign.Width = Math.Max(r.Left + r.Width + 15, pn.Parent == null ? 50 : pcDesign.Width);
+            pcDesign.Height = Math.Max(r.Top + r.Height + 15, pn.Parent == null ? 50 : pcDesign.Height);
 
             pcDesign.Width = Math.Max(pcDesign.Width, Settings.Default.DefaultWidth + 15);
             pcDesign.Height = Math.Max(pcDesign.Height, Settings.Default.DefaultHeight + 15);
@@ -4453,6 +4473,7 @@ namespace PetriTool
                 {
                     case DialogResult.Yes:
                         SavePetriNet();
+                        e.Cancel = !DocumentSaved;
                         break;
                     case DialogResult.Cancel:
                         e.Cancel = true;
@@ -4908,6 +4929,7 @@ namespace PetriTool
             FileHandlingHelper.SavePetriNetToBitmap(bmp, filename);
 
             g.Dispose();
+            bmp.Dispose();
         }
 
         public void SavePetriNetToBitmap()

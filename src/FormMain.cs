@@ -1517,10 +1517,10 @@ namespace PetriTool
 
         public void EnableMenuItemsInTokenGameMode(bool isTokenGameMode)
         {
-            // In token-game mode the token-game pane and toolbox toggles are enabled and the
-            // property pane toggle is disabled. In design mode it is the other way round.
+            // In token-game mode the token-game pane toggle is enabled and the toolbox and
+            // property pane toggles are disabled. In design mode it is the other way round.
             commands[Commands.cmd_toggleviewtokengamepane].Enabled = isTokenGameMode;
-            commands[Commands.cmd_toggleviewtoolbox].Enabled = isTokenGameMode;
+            commands[Commands.cmd_toggleviewtoolbox].Enabled = !isTokenGameMode;
             commands[Commands.cmd_toggleviewpropertypane].Enabled = !isTokenGameMode;
             // The CPN commands are looked up with ContainsKey first, so this method also works
             // when they are not registered.
@@ -3181,13 +3181,15 @@ namespace PetriTool
 
             Application.EnableVisualStyles();
             FormMain mainForm = new FormMain(consoleCommands);
-            // With "hidemainwindow" the form is created hidden, minimized and left out of the
-            // taskbar, but Application.Run still drives its message loop.
+            // With "hidemainwindow" the form is minimized and left out of the taskbar, and hidden
+            // again as soon as Application.Run has loaded and shown it; Application.Run still
+            // drives its message loop.
             if (!showMainWindow)
             {
                 mainForm.Visible = showMainWindow;
                 mainForm.WindowState = FormWindowState.Minimized;
                 mainForm.ShowInTaskbar = false;
+                mainForm.Shown += (o, e) => mainForm.Hide();
             }
             Application.Run(mainForm);
         }

@@ -53,8 +53,9 @@ namespace PetriTool
             // A capacity of zero stores nothing.
             if (capacity == 0) return;
             // Makes room before inserting: with capacity 3 and three entries, the oldest is
-            // removed and the new clone goes to the front.
-            if (array.Count == capacity)
+            // removed and the new clone goes to the front. After a lowered capacity, all the
+            // entries beyond it go.
+            while (array.Count >= capacity)
                 array.RemoveAt(array.Count - 1);
             PetriNet pnCopy = (PetriNet)pn.Clone();
             if (array.Count == 0)

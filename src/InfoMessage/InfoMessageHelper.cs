@@ -20,7 +20,8 @@ namespace PetriTool.InfoMessage
         /// </summary>
         public static void ShowErrorExceptionMessage(PetriNetException exception)
         {
-            new ExceptionMessage(exception).ShowDialog();
+            using (ExceptionMessage message = new ExceptionMessage(exception))
+                message.ShowDialog();
         }
 
         /// <summary>
@@ -29,7 +30,8 @@ namespace PetriTool.InfoMessage
         /// </summary>
         public static void ShowErrorMessage(int errCode, string errMessage)
         {
-            new ExceptionMessage(new PNInfoException(errCode, errMessage)).ShowDialog();
+            using (ExceptionMessage message = new ExceptionMessage(new PNInfoException(errCode, errMessage)))
+                message.ShowDialog();
         }
     }
 }

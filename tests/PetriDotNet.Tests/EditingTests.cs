@@ -71,6 +71,9 @@ namespace PetriDotNet.Tests
             CoarseTransition ct = net.AddCoarseTransition(new Point(160, 60), subnet);
             net.CreateReferencePlaceInSubnet(place, ct, VisualEdge.VisualEdgeDirection.OnlyIn, new List<Point>());
             subnet.AddTransition(new Point(100, 100), TransitionOrientation.Horizontal);
+            // A nested coarse transition, made before the subnet place that it references.
+            CoarseTransition nested = subnet.AddCoarseTransition(new Point(200, 200), subnet.AddSubnet());
+            subnet.CreateReferencePlaceInSubnet(subnet.AddPlace(new Point(100, 200)), nested, VisualEdge.VisualEdgeDirection.OnlyIn, new List<Point>());
 
             child.SelectAll();
             child.CopyToClipboard(true);
@@ -78,7 +81,12 @@ namespace PetriDotNet.Tests
 
             Assert.Equal(2, net.Subnets.Count);
             Assert.Equal(2, net.Elements.OfType<Place>().Count());
-            Assert.Equal(2, net.Subnets[1].Elements.Count(e => e is Node));
+            PetriNet copy = net.Subnets[1];
+            Assert.Equal(4, copy.Elements.Count(e => e is Node));
+            Assert.Single(subnet.Subnets);
+            ReferencePlace nestedReference = copy.Subnets.Single().Elements.OfType<ReferencePlace>().Single();
+            Assert.Same(copy, nestedReference.ReferenceParent.ContainingNet);
+            Assert.All(net.AllElements().OfType<Edge>(), e => Assert.True(e.Source.ContainingNet == e.ContainingNet && e.Target.ContainingNet == e.ContainingNet));
             List<string> ids = net.AllElements().Select(e => e.Id).ToList();
             Assert.Equal(ids.Count, ids.Distinct().Count());
             main.Dispose();
@@ -100,6 +108,66 @@ namespace PetriDotNet.Tests
             List<string> ids = net.AllElements().Select(e => e.Id).ToList();
             Assert.Equal(9, ids.Count);
             Assert.Equal(ids.Count, ids.Distinct().Count());
+            main.Dispose();
+        }
+
+        [Fact]
+        public void PastingAfterTheContextMenuFoundAnEdgePointMovesOnlyThePastedElements()
+        {
+            FormMain main;
+            FormChild child = NewChild(out main);
+            PetriNet net = child.GetActualNet();
+            net.AddEdge(child.AddPlaceWithoutAreaCheck(new Point(50, 50)), child.AddTransitionWithoutAreaCheck(new Point(150, 50)), new List<Point> { new Point(100, 100) });
+            Edge edge = net.Elements.OfType<Edge>().Single();
+            child.SelectAll();
+            // The mouse rests on the selected edge's point when the menu is opened.
+            typeof(Control).GetMethod("OnMouseMove", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(FormsTests.Find<Control>(child, "pcDesign"), new object[] { new MouseEventArgs(MouseButtons.None, 0, 100, 100, 0) });
+            child.HandleSelectionChange();
+
+            child.CopyToClipboard(true);
+            using (new AddinTests.Dialogs())
+                child.PasteFromClipboard();
+
+            Assert.Equal(new Point(100, 100), edge.Points.Single());
+            Assert.Equal(2, net.Elements.OfType<Edge>().Select(e => e.Points.Single()).Distinct().Count());
+            main.Dispose();
+        }
+
+        [Fact]
+        public void ACutCancelledAtTheCopyQuestionKeepsTheElements()
+        {
+            FormMain main;
+            FormChild child = NewChild(out main);
+            PetriNet net = child.GetActualNet();
+            net.AddEdge(child.AddPlaceWithoutAreaCheck(new Point(50, 50)), child.AddTransitionWithoutAreaCheck(new Point(150, 50)), new List<Point>());
+            child.SelectAll();
+            child.SetSelection(SelectionType.Edges);
+
+            // The edge's ends are not selected; the copy question is cancelled.
+            using (new AddinTests.Dialogs(f => f.DialogResult = DialogResult.Cancel))
+                child.CutSelectedElements();
+            Assert.Equal(3, net.Elements.Count);
+            main.Dispose();
+        }
+
+        [Fact]
+        public void CtrlKeyEditsOfTheSelectionCanBeUndone()
+        {
+            FormMain main;
+            FormChild child = NewChild(out main);
+            Place place = child.AddPlaceWithoutAreaCheck(new Point(50, 50));
+            child.SelectAll();
+            MethodInfo keyUp = typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance);
+            keyUp.Invoke(child, new object[] { new KeyEventArgs(Keys.Control | Keys.Add) });
+            keyUp.Invoke(child, new object[] { new KeyEventArgs(Keys.Control | Keys.Up) });
+            Assert.Equal(1, place.InitialTokenCount);
+            Assert.EndsWith("*", child.Text);
+
+            child.Undo();
+            Assert.Equal(Directions.South, child.GetActualNet().Elements.OfType<Place>().Single().TextAlign);
+            child.Undo();
+            Assert.Equal(0, child.GetActualNet().Elements.OfType<Place>().Single().InitialTokenCount);
             main.Dispose();
         }
 

@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Windows.Forms;
 using PetriNetBase;
 using PetriTool;
 using Xunit;
@@ -76,6 +78,41 @@ namespace PetriDotNet.Tests
             Assert.Equal(Describe(net), Describe(opened));
             ReferencePlace reference = opened.Subnets[0].Elements.OfType<ReferencePlace>().First();
             Assert.Equal(VisualEdge.VisualEdgeDirection.OnlyIn, reference.VisualEdge.Direction);
+        }
+
+        [Fact]
+        public void ANetFileOfANewerVersionIsRefused()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "petridotnet-newer.pn");
+            using (FileStream stream = File.Create(file))
+            {
+                BinaryFormatter formatter = new BinaryFormatter();
+                formatter.Serialize(stream, new System.Version(99, 0));
+                formatter.Serialize(stream, SampleNet());
+            }
+            PetriNet opened = new PetriNet("n1", "Net1");
+            using (AddinTests.Dialogs dialogs = new AddinTests.Dialogs())
+            {
+                Assert.False(FileHandlingHelper.OpenPetriNet(file, ref opened));
+                Assert.Single(dialogs.Texts);
+            }
+            Assert.Empty(opened.Elements);
+        }
+
+        [Fact]
+        public void AnOpenedNetGetsACanvasThatHoldsTheRootNet()
+        {
+            PetriNet net = SampleNet();
+            net.AddPlace(new Point(1500, 60));
+            string file = Path.Combine(Path.GetTempPath(), "petridotnet-wide.pnml");
+            Assert.True(FileHandlingHelper.SavePetriNet(net, file));
+            FormMain main;
+            EditingTests.ShownChild(out main);
+
+            main.InvokeCommand(Commands.cmd_open, file);
+
+            Assert.True(FormsTests.Find<Control>(main.MdiChildren.Last(), "pcDesign").Width > 1500);
+            main.Dispose();
         }
     }
 }

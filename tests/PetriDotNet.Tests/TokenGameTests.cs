@@ -151,5 +151,37 @@ namespace PetriDotNet.Tests
             Assert.True(net.FireTransition(t2, false));
             Assert.Equal(new[] { 2, 2 }, new[] { p1.TokenCount, p2.TokenCount });
         }
+
+        [Fact]
+        public void ClosingStaysWhenTheSaveIsCancelledAndEndsTheRun()
+        {
+            FormMain main;
+            Place input;
+            FormChild child = ShownChildWithChain(out main, out input);
+            child.AddPlaceWithoutAreaCheck(new Point(250, 50));
+            input.InitialTokenCount = 1000;
+            main.InvokeCommand(Commands.cmd_toggletokengamemode);
+            FormsTests.Find<TabControl>(child, "tcTokenGame").SelectedIndex = 1;
+            FormsTests.Find<NumericUpDown>(child, "nudTickInterval").Value = 0.05m;
+            FormsTests.Find<Button>(child, "btnRun").PerformClick();
+
+            // Yes to saving, then the file dialog is cancelled.
+            using (new AddinTests.Dialogs(f => f.DialogResult = f.Text == "Document not saved" ? DialogResult.Yes : DialogResult.Cancel))
+                child.Close();
+            Assert.False(child.IsDisposed);
+
+            using (AddinTests.Dialogs dialogs = new AddinTests.Dialogs())
+            {
+                child.Close();
+                int tokens = input.TokenCount;
+                // A tick on the closed window would fire or fail.
+                for (System.DateTime end = System.DateTime.Now.AddSeconds(0.5); System.DateTime.Now < end; )
+                    Application.DoEvents();
+                Assert.Equal(tokens, input.TokenCount);
+                Assert.Single(dialogs.Texts);
+            }
+            Assert.True(child.IsDisposed);
+            main.Dispose();
+        }
     }
 }

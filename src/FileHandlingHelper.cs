@@ -562,8 +562,10 @@ namespace PetriTool
 
                     //K2 esetén a globális adatok (pl. timed) nem a net nodeba vannak, hanem beépítve az első page-be
 
+                    // A net of this tool always holds its own toolspecific data, even when its root net
+                    // holds only coarse transitions.
                     if (netRoot.SelectNodes("x:place", nsmgr).Count == 0 && netRoot.SelectNodes("x:transition", nsmgr).Count == 0
-                        && netRoot.SelectNodes("x:page", nsmgr).Count > 0)
+                        && netRoot.SelectNodes("x:page", nsmgr).Count > 0 && XmlHelper.GetToolspecificNode(netRoot.ChildNodes) == null)
                         netRoot = netRoot.SelectNodes("x:page", nsmgr)[0];
                     
 

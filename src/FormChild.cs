@@ -1336,7 +1336,7 @@ namespace PetriTool
         {
             // In simulation mode a click fires the transition under the mouse if it is enabled,
             // but only while the timer is not running. A null or disabled element simply fails the
-            // Contains test.
+            // Contains test. The design tools act only in design mode.
             if (appMode == AppMode.TokenGameSimulationMode && !timer.Enabled)
             {
                 List<TransitionNode> enabled = 
@@ -1350,7 +1350,7 @@ namespace PetriTool
                     pcDesign.Invalidate();
                 }
             }
-            else
+            else if (appMode == AppMode.DesignMode)
             {
                 if (e.Button == MouseButtons.Left)
                 {
@@ -1417,6 +1417,8 @@ namespace PetriTool
                             if (MousePosOnMouseDown != CurrMousePos)
                             {
                                 //Save to undo stack
+                                if (UndoStack.Count >= UndoStack.Capacity)
+                                    UndoStackExceeded = true;
                                 UndoStack.Push(PetriNetOnMouseDown);
                                 RedoStack.Clear();
 
@@ -1449,6 +1451,7 @@ namespace PetriTool
             if (cplace == null) 
                 return;
 
+            MaintainUndoRedoStack();
             new ColouredTokensEditorForm().Initialize(cplace, CurrentRootPetriNet.ColouredNetData.ComplexTokenTypes);
         }
 
@@ -2657,12 +2660,14 @@ namespace PetriTool
         public void SetDefaultDrawingState()
         {
             // In multiple-adding mode the current tool and draw state are kept; only the rubber
-            // line and the selection are reset.
+            // line and the selection are reset, so an edge being drawn goes back to its start.
             if (!MultipleElementAdding)
             {
                 rbPointer.Checked = true;
                 DrawState = pnDrawState.dsSelect;
             }
+            else if (DrawState == pnDrawState.dsEdgeDrawing)
+                DrawState = pnDrawState.dsEdge;
 
             SetAppropriateDesignCursor();
             GumLinePoints.Clear();
@@ -3117,10 +3122,14 @@ namespace PetriTool
 
             pnPetriNet = LastState;
             fm.EnableMenuItemEditUndo(UndoStack.ElementAvailable());
+            // An edge being drawn is abandoned, since its start node belongs to the replaced net.
+            if (DrawState == pnDrawState.dsEdgeDrawing)
+                SetDefaultDrawingState();
 
-            // The document counts as saved only when every change has been undone and the undo
-            // stack never reached capacity. Once it was full, older states may no longer be
-            // reachable, so an empty stack no longer means "as on disk".
+            // The document counts as saved only when every change has been undone, the undo
+            // stack never reached capacity and no save came after a change. Otherwise older states
+            // may no longer be reachable, or differ from the file, so an empty stack no longer
+            // means "as on disk".
             DocumentSaved = !UndoStackExceeded && !UndoStack.ElementAvailable();
             this.Text = documentName + (DocumentSaved ? "" : "*") ;
 
@@ -3150,6 +3159,11 @@ namespace PetriTool
 
             pnPetriNet = LastState;
             fm.EnableMenuItemEditRedo(RedoStack.ElementAvailable());
+            if (DrawState == pnDrawState.dsEdgeDrawing)
+                SetDefaultDrawingState();
+
+            DocumentSaved = false;
+            this.Text = documentName + "*";
 
             ClearHighlighting();
             MaintainSelectedElements();
@@ -4385,6 +4399,8 @@ namespace PetriTool
             }
 
             DocumentSaved = true;
+            // Undoing the changes before this save no longer leads back to the file.
+            if (UndoStack.ElementAvailable()) UndoStackExceeded = true;
 
             FormMain mf = this.MdiParent as FormMain;
 
@@ -4412,6 +4428,7 @@ namespace PetriTool
                 return;
             }
             DocumentSaved = true;
+            if (UndoStack.ElementAvailable()) UndoStackExceeded = true;
 
             documentName = Path.GetFileNameWithoutExtension(documentPath);
 

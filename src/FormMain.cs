@@ -2556,7 +2556,9 @@ namespace PetriTool
 
         private void ExitCommand(object param)
         {
-            Application.Exit();
+            // Closing the main window asks each unsaved net first, and a cancel keeps the
+            // program running; FormMain_FormClosed then exits.
+            Close();
         }
 
         private void SaveCommand(object param)

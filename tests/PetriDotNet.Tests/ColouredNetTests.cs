@@ -194,5 +194,20 @@ namespace PetriDotNet.Tests
                 Assert.Equal("1'green", Marking(places[1]));
             }
         }
+
+        [Fact]
+        public void EditingTheTokensOfAColouredPlaceMarksTheNetChanged()
+        {
+            FormMain main;
+            FormChild child = EditingTests.NewChild(out main);
+            PetriNet net = child.GetActualNet();
+            ColouredPlace place = net.AddColouredPlace(new Point(50, 50));
+            place.TokenType = net.ColouredNetData.AddTokenType("Colour", "{red, green}");
+            child.SetDrawStateToken();
+            using (new AddinTests.Dialogs(f => FormsTests.Find<System.Windows.Forms.Button>(f, "btnOK").PerformClick()))
+                EditingTests.Click(child, 50, 50);
+            Assert.EndsWith("*", child.Text);
+            main.Dispose();
+        }
     }
 }

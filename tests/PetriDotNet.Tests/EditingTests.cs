@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Xml;
 using PetriNetBase;
 using PetriTool;
+using PetriTool.Properties;
 using Xunit;
 
 namespace PetriDotNet.Tests
@@ -44,6 +45,14 @@ namespace PetriDotNet.Tests
             return (FormChild)main.MdiChildren.Last();
         }
 
+        /// <summary>A left click on the canvas, as the mouse gives it.</summary>
+        internal static void Click(FormChild child, int x, int y)
+        {
+            foreach (string method in new[] { "OnMouseDown", "OnMouseUp" })
+                typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(FormsTests.Find<Control>(child, "pcDesign"), new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+        }
+
         [Fact]
         public void UndoAndRedoRestoreTheNet()
         {
@@ -57,6 +66,42 @@ namespace PetriDotNet.Tests
             Assert.Single(child.GetActualNet().Elements);
             child.Redo();
             Assert.Equal(2, child.GetActualNet().Elements.Count);
+
+            // Only the empty new net counts as saved: not a redone one, nor one undone past a save.
+            child.Undo();
+            child.Undo();
+            Assert.False(child.Text.EndsWith("*"));
+            child.Redo();
+            Assert.EndsWith("*", child.Text);
+            child.SavePetriNetAs(Path.Combine(Path.GetTempPath(), "petridotnet-undo.pnml"));
+            child.Undo();
+            Assert.EndsWith("*", child.Text);
+            main.Dispose();
+        }
+
+        [Fact]
+        public void AnEdgeBeingDrawnEndsWithAnUndoOrTheDefaultCursor()
+        {
+            FormMain main;
+            FormChild child = ShownChild(out main);
+            child.AddPlaceWithoutAreaCheck(new Point(50, 50));
+            child.AddTransitionWithoutAreaCheck(new Point(150, 50));
+            child.AddPlaceWithoutAreaCheck(new Point(250, 50));
+
+            // The undo replaces the net that the edge started in.
+            child.SetDrawStateEdge();
+            Click(child, 50, 50);
+            child.Undo();
+            Click(child, 150, 50);
+
+            // With multiple adding the default cursor keeps the edge tool and drops the edge.
+            Settings.Default.AddMultipleElements = true;
+            child.SetDrawStateEdge();
+            Settings.Default.AddMultipleElements = false;
+            Click(child, 150, 50);
+            main.InvokeCommand(Commands.cmd_insertdefaultcursor);
+            Click(child, 50, 50);
+            Assert.Empty(child.GetActualNet().Elements.OfType<Edge>());
             main.Dispose();
         }
 

@@ -81,6 +81,16 @@ namespace PetriDotNet.Tests
         }
 
         [Fact]
+        public void ARootNetOfOnlyACoarseTransitionOpensWithItsSubnet()
+        {
+            PetriNet net = new PetriNet("n1", "Net1");
+            PetriNet subnet = net.AddSubnet();
+            net.AddCoarseTransition(new Point(160, 200), subnet);
+            subnet.AddPlace(new Point(60, 60));
+            Assert.Equal(Describe(net), Describe(SaveAndOpen(net, ".pnml")));
+        }
+
+        [Fact]
         public void ANetFileOfANewerVersionIsRefused()
         {
             string file = Path.Combine(Path.GetTempPath(), "petridotnet-newer.pn");

@@ -128,5 +128,18 @@ namespace PetriDotNet.Tests
             child.Undo();
             Assert.Equal(0, CurrentPlace(child, place.Id).InitialTokenCount);
         }
+
+        [Fact]
+        public void ExitAsksForAnUnsavedNetAndACancelKeepsIt()
+        {
+            FormMain main;
+            FormChild child = EditingTests.ShownChild(out main);
+            child.AddPlaceWithoutAreaCheck(new Point(50, 50));
+            using (new AddinTests.Dialogs(f => f.DialogResult = DialogResult.Cancel))
+                main.InvokeCommand(Commands.cmd_exit);
+            Assert.False(child.IsDisposed);
+            Assert.Single(child.GetActualNet().Elements);
+            main.Dispose();
+        }
     }
 }

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using PetriNetBase;
 using PetriNetBase.PNException;
 using PetriTool;
+using PetriTool.Properties;
 using Xunit;
 
 // Windows Forms under Mono wants one UI thread: the tests run one after another.
@@ -107,6 +108,25 @@ namespace PetriDotNet.Tests
             input.InitialTokenCount = 1;
             main.InvokeCommand(Commands.cmd_toggletokengamemode);
             Assert.Equal(AppMode.TokenGameSimulationMode, child.AppMode);
+            main.Dispose();
+        }
+
+        [Fact]
+        public void AToolKeptByMultipleAddingAddsNothingDuringARun()
+        {
+            FormMain main;
+            Place input;
+            FormChild child = ShownChildWithChain(out main, out input);
+            input.InitialTokenCount = 1000;
+            Settings.Default.AddMultipleElements = true;
+            child.SetDrawStatePlace();
+            Settings.Default.AddMultipleElements = false;
+            main.InvokeCommand(Commands.cmd_toggletokengamemode);
+            FormsTests.Find<TabControl>(child, "tcTokenGame").SelectedIndex = 1;
+            FormsTests.Find<Button>(child, "btnRun").PerformClick();
+
+            EditingTests.Click(child, 300, 200);
+            Assert.Equal(2, child.GetActualNet().Elements.OfType<Place>().Count());
             main.Dispose();
         }
 

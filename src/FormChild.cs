@@ -3598,9 +3598,9 @@ namespace PetriTool
             }
 
             // Pass one handles reference places. If the original parent lives in this net or
-            // cannot be found, the reference becomes an ordinary place. Otherwise a fresh
-            // reference to the same parent is created here. The dictionary records the
-            // substitution for edge rewiring.
+            // cannot be found in this net's parent, the reference becomes an ordinary place.
+            // Otherwise a fresh reference to the same parent is created here. The dictionary
+            // records the substitution for edge rewiring.
             foreach (Element elem in Elements)
             {
                 if (elem is Node)
@@ -3612,7 +3612,8 @@ namespace PetriTool
                         if (elem is Place)
                         {
                             ReferencePlace rp; VisualEdge ve;
-                            if ((elem as ReferencePlace).ReferenceParent.ContainingNet.Id == this.pnPetriNet.Id || foundNode == null)
+                            if ((elem as ReferencePlace).ReferenceParent.ContainingNet.Id == this.pnPetriNet.Id || foundNode == null
+                                || foundNode.ReferenceParent == null || foundNode.ReferenceParent.ContainingNet != this.pnPetriNet.Parent)
                             {
                                 Place p = new Place(this.pnPetriNet);
                                 p.CopyAttributesFromOtherPlace(elem as Place);

@@ -138,6 +138,30 @@ namespace PetriDotNet.Tests
         }
 
         [Fact]
+        public void APastedReferenceWhoseParentIsNotInTheParentNetBecomesAPlace()
+        {
+            FormMain main;
+            FormChild child = NewChild(out main);
+            PetriNet net = child.GetActualNet();
+            PetriNet subnet = net.AddSubnet();
+            net.AddCoarseTransition(new Point(160, 60), subnet);
+            CoarseTransition nested = subnet.AddCoarseTransition(new Point(200, 200), subnet.AddSubnet());
+            subnet.CreateReferencePlaceInSubnet(subnet.AddPlace(new Point(100, 200)), nested, VisualEdge.VisualEdgeDirection.OnlyIn, new List<Point>());
+            MethodInfo show = typeof(FormChild).GetMethod("ChangeVisibleNet", BindingFlags.NonPublic | BindingFlags.Instance);
+
+            // Copied in the nested subnet, pasted into the root net.
+            show.Invoke(child, new object[] { nested.AttachedNet });
+            child.SelectAll();
+            child.CopyToClipboard(true);
+            show.Invoke(child, new object[] { net });
+            child.PasteFromClipboard();
+
+            Place pasted = net.Elements.OfType<Place>().Single();
+            Assert.False(pasted.HasParentReference());
+            main.Dispose();
+        }
+
+        [Fact]
         public void PastedEdgesGetIdsOfTheTargetNet()
         {
             FormMain main;

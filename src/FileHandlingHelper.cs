@@ -341,18 +341,18 @@ namespace PetriTool
             try
             {
                 XmlNode toolspecific = XmlHelper.GetToolspecificNode(actual.ChildNodes);
-                XmlNode place = toolspecific["coarsetransition"];
+                XmlNode coarseTransitionNode = toolspecific["coarsetransition"];
 
-                ct.Id = place.Attributes["id"].InnerText;
-                if (place["name"] != null)
-                    ct.Name = XmlHelper.GetTextOrValue(place["name"]);
+                ct.Id = coarseTransitionNode.Attributes["id"].InnerText;
+                if (coarseTransitionNode["name"] != null)
+                    ct.Name = XmlHelper.GetTextOrValue(coarseTransitionNode["name"]);
                 else
                     ct.Name = id;
 
                 //Töltet:
                 try
                 {
-                    XmlNode graphics = place["graphics"];
+                    XmlNode graphics = coarseTransitionNode["graphics"];
                     ct.FillColor = System.Drawing.ColorTranslator.FromHtml(graphics["fill"].Attributes["color"].InnerText);
                 }
                 catch
@@ -362,7 +362,7 @@ namespace PetriTool
                 //Körvonal:
                 try
                 {
-                    XmlNode graphics = place["graphics"];
+                    XmlNode graphics = coarseTransitionNode["graphics"];
                     ct.BorderColor = System.Drawing.ColorTranslator.FromHtml(graphics["line"].Attributes["color"].InnerText);
                 }
                 catch
@@ -374,7 +374,7 @@ namespace PetriTool
                 //Pozíció:
                 try
                 {
-                    XmlNode graphics = place["graphics"];
+                    XmlNode graphics = coarseTransitionNode["graphics"];
                     int x = int.Parse(graphics["position"].Attributes["x"].InnerText);
                     int y = int.Parse(graphics["position"].Attributes["y"].InnerText);
                     ct.Coordinate = new System.Drawing.Point(x, y);
@@ -387,7 +387,7 @@ namespace PetriTool
                 //Szoveg pozicio:
                 try
                 {
-                    ct.TextAlign = (Directions)System.Enum.Parse(typeof(Directions), place["textalign"].InnerText);
+                    ct.TextAlign = (Directions)System.Enum.Parse(typeof(Directions), coarseTransitionNode["textalign"].InnerText);
                 }
                 catch
                 {
@@ -395,7 +395,7 @@ namespace PetriTool
 
                 try
                 {
-                    if (place["textvisible"].Attributes["visible"].InnerText == "false")
+                    if (coarseTransitionNode["textvisible"].Attributes["visible"].InnerText == "false")
                         ct.NameVisible = false;
                     else
                         ct.NameVisible = true;
@@ -510,7 +510,7 @@ namespace PetriTool
                 if (edge.Source == null || edge.Target == null)
                 {
                     if (edge.Weight != 0)
-                        MessageBox.Show(string.Format("Unknown source or target at the {0} edge. This edge has been skipped but the loading will be continued.", edge.Id.ToString()));
+                        MessageBox.Show(string.Format("Unknown source or target at the {0} edge. This edge has been skipped but the loading will be continued.", edge.Id));
                 }
                 else
                 {
@@ -720,7 +720,7 @@ namespace PetriTool
                         if (edge.Source == null || edge.Target == null)
                         {
                             if (edge.Weight != 0)
-                                MessageBox.Show(string.Format("Unknown source or target at the {0} edge. This edge has been skipped but the loading will be continued.", edge.Id.ToString()));
+                                MessageBox.Show(string.Format("Unknown source or target at the {0} edge. This edge has been skipped but the loading will be continued.", edge.Id));
                         }
                         else
                         {
@@ -774,9 +774,9 @@ namespace PetriTool
 
         private static T GetObjectFromXml<T>(XmlNode toolspecific, string tag) where T : class
         {
-            string test = toolspecific[tag].FirstChild.OuterXml;
+            string xml = toolspecific[tag].FirstChild.OuterXml;
             XmlSerializer xmlser = new XmlSerializer(typeof(T));
-            using (StringReader reader = new StringReader(test))
+            using (StringReader reader = new StringReader(xml))
             {
                 return (T)xmlser.Deserialize(reader);
             }

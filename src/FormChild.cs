@@ -4288,7 +4288,7 @@ namespace PetriTool
             if (!fromOpen)
             {
                 // The extra 5 pixels cover the Fixed3D border, so the usable area matches the
-                // configured size. GetDesigAreaAttributes and SetDesignAreaSize apply the same 5
+                // configured size. GetDesignAreaAttributes and SetDesignAreaSize apply the same 5
                 // pixels.
                 pcDesign.Width = Settings.Default.DefaultWidth + 5;
                 pcDesign.Height = Settings.Default.DefaultHeight + 5;
@@ -4886,7 +4886,7 @@ namespace PetriTool
         /// <param name="DesignAreaHeight">Designer area height.</param>
         /// <param name="MinWidth">Minimal width of the design area.</param>
         /// <param name="MinHeight">Minimal height of the design area.</param>
-        public void GetDesigAreaAttributes(
+        public void GetDesignAreaAttributes(
             out int DesignAreaWidth, out int DesignAreaHeight,
             out int MinWidth, out int MinHeight)
         {

@@ -141,9 +141,9 @@ namespace PetriTool
                 // Add or the lookup throws. The whole load then stops with one error box, and
                 // items read so far stay in the table.
                 doc.LoadXml(Resources.itemhelpdefinition);
-                XmlElement lAll = doc.DocumentElement;
+                XmlElement root = doc.DocumentElement;
                 string langID = Settings.Default.Language.ToString();
-                foreach (XmlNode node in lAll.SelectNodes("item"))
+                foreach (XmlNode node in root.SelectNodes("item"))
                 {
                     string id = node.Attributes["controlid"].InnerText;
                     string message = node[langID].InnerText;
@@ -368,12 +368,12 @@ namespace PetriTool
             this.mnuEdit = new System.Windows.Forms.MenuItem();
             this.mnuEditUndo = new System.Windows.Forms.MenuItem();
             this.mnuEditRedo = new System.Windows.Forms.MenuItem();
-            this.mnuFileSep2 = new System.Windows.Forms.MenuItem();
+            this.mnuEditSep1 = new System.Windows.Forms.MenuItem();
             this.mnuEditCut = new System.Windows.Forms.MenuItem();
             this.mnuEditCopy = new System.Windows.Forms.MenuItem();
             this.mnuEditPaste = new System.Windows.Forms.MenuItem();
             this.mnuEditDelete = new System.Windows.Forms.MenuItem();
-            this.mnuFileSep3 = new System.Windows.Forms.MenuItem();
+            this.mnuEditSep2 = new System.Windows.Forms.MenuItem();
             this.mnuEditSelectAll = new System.Windows.Forms.MenuItem();
             this.mnuView = new System.Windows.Forms.MenuItem();
             this.mnuViewToolbar = new System.Windows.Forms.MenuItem();
@@ -394,7 +394,7 @@ namespace PetriTool
             this.mnuInsertTransition = new System.Windows.Forms.MenuItem();
             this.mnuInsertEdge = new System.Windows.Forms.MenuItem();
             this.mnuInsertToken = new System.Windows.Forms.MenuItem();
-            this.menuItem6 = new System.Windows.Forms.MenuItem();
+            this.mnuInsertSep = new System.Windows.Forms.MenuItem();
             this.mnuInsertDefaultCursor = new System.Windows.Forms.MenuItem();
             this.mnuCPN = new System.Windows.Forms.MenuItem();
             this.mnuCPNTokenTypes = new System.Windows.Forms.MenuItem();
@@ -543,12 +543,12 @@ namespace PetriTool
             this.mnuEdit.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
             this.mnuEditUndo,
             this.mnuEditRedo,
-            this.mnuFileSep2,
+            this.mnuEditSep1,
             this.mnuEditCut,
             this.mnuEditCopy,
             this.mnuEditPaste,
             this.mnuEditDelete,
-            this.mnuFileSep3,
+            this.mnuEditSep2,
             this.mnuEditSelectAll});
             this.mnuEdit.Text = "&Edit";
             // 
@@ -564,11 +564,11 @@ namespace PetriTool
             this.mnuEditRedo.Index = 1;
             this.mnuEditRedo.Text = "<<&Redo>>";
             // 
-            // mnuFileSep2
+            // mnuEditSep1
             // 
-            this.mnuFileSep2.Enabled = false;
-            this.mnuFileSep2.Index = 2;
-            this.mnuFileSep2.Text = "-";
+            this.mnuEditSep1.Enabled = false;
+            this.mnuEditSep1.Index = 2;
+            this.mnuEditSep1.Text = "-";
             // 
             // mnuEditCut
             // 
@@ -594,10 +594,10 @@ namespace PetriTool
             this.mnuEditDelete.Index = 6;
             this.mnuEditDelete.Text = "<<&Delete>>";
             // 
-            // mnuFileSep3
+            // mnuEditSep2
             // 
-            this.mnuFileSep3.Index = 7;
-            this.mnuFileSep3.Text = "-";
+            this.mnuEditSep2.Index = 7;
+            this.mnuEditSep2.Text = "-";
             // 
             // mnuEditSelectAll
             // 
@@ -714,7 +714,7 @@ namespace PetriTool
             this.mnuInsertTransition,
             this.mnuInsertEdge,
             this.mnuInsertToken,
-            this.menuItem6,
+            this.mnuInsertSep,
             this.mnuInsertDefaultCursor});
             this.mnuInsert.Text = "&Insert";
             // 
@@ -746,10 +746,10 @@ namespace PetriTool
             this.mnuInsertToken.Shortcut = System.Windows.Forms.Shortcut.CtrlK;
             this.mnuInsertToken.Text = "&Token";
             // 
-            // menuItem6
+            // mnuInsertSep
             // 
-            this.menuItem6.Index = 4;
-            this.menuItem6.Text = "-";
+            this.mnuInsertSep.Index = 4;
+            this.mnuInsertSep.Text = "-";
             // 
             // mnuInsertDefaultCursor
             // 
@@ -1236,7 +1236,7 @@ namespace PetriTool
         private StatusBarPanel sbpHelp;
         private StatusBarPanel sbpCoord;
         private StatusBarPanel sbpObject;
-        private MenuItem mnuFileSep2;
+        private MenuItem mnuEditSep1;
         private MenuItem mnuFileOpen;
         private MenuItem mnuFileSave;
         private MenuItem mnuFileSaveAs;
@@ -1248,7 +1248,7 @@ namespace PetriTool
         private MenuItem mnuEditPaste;
         private MenuItem mnuEditDelete;
         private MenuItem mnuEditSelectAll;
-        private MenuItem mnuFileSep3;
+        private MenuItem mnuEditSep2;
         private MenuItem mnuView;
         private MenuItem mnuViewToolbox;
         private MenuItem mnuViewToolbar;
@@ -1283,7 +1283,7 @@ namespace PetriTool
         private MenuItem mnuInsertTransition;
         private MenuItem mnuInsertEdge;
         private MenuItem mnuInsertToken;
-        private MenuItem menuItem6;
+        private MenuItem mnuInsertSep;
         private MenuItem mnuInsertDefaultCursor;
         private ToolStripButton toolStripButtonGrowWidth;
         private ToolStripButton toolStripButtonGrowHeight;
@@ -1714,8 +1714,6 @@ namespace PetriTool
             // by exact parameter type.
             MethodInfo mi = t.GetMethod("Initialize", tType);
 
-            FormChild f = (FormChild)ActiveMdiChild;
-
             object[] initPars = new object[1];
             initPars[0] = new PDNAppDescriptor(this);
 
@@ -1732,7 +1730,7 @@ namespace PetriTool
                 // Reflection wraps the plug-in's own exception, so the inner message carries the
                 // real reason. The empty string covers exceptions without one.
                 string innerMessage = (x.InnerException==null) ? "" : "(" + x.InnerException.Message + ")";
-                Feedback.FeedbackQuestion("[Plugin error @ " + t.Name.ToString() + "] " + x.Message + innerMessage);
+                Feedback.FeedbackQuestion("[Plugin error @ " + t.Name + "] " + x.Message + innerMessage);
             }
         }
 
@@ -1749,24 +1747,22 @@ namespace PetriTool
             // present.
             addin.MenuItemName = t.Name;
 
-            MemberInfo ClType = t;
-
-            foreach (MenuItemNameAttribute mia in ClType.GetCustomAttributes(typeof(MenuItemNameAttribute), false))
+            foreach (MenuItemNameAttribute mia in t.GetCustomAttributes(typeof(MenuItemNameAttribute), false))
             {
                 addin.MenuItemName = mia.MenuItemName;
             }
 
-            foreach (MenuGroupNameAttribute mga in ClType.GetCustomAttributes(typeof(MenuGroupNameAttribute), false))
+            foreach (MenuGroupNameAttribute mga in t.GetCustomAttributes(typeof(MenuGroupNameAttribute), false))
             {
                 addin.MenuGroupName = mga.MenuGroupName;
             }
 
-            foreach (ToolVersionAttribute tva in ClType.GetCustomAttributes(typeof(ToolVersionAttribute), false))
+            foreach (ToolVersionAttribute tva in t.GetCustomAttributes(typeof(ToolVersionAttribute), false))
             {
                 addin.Version = new Version(tva.Version);
             }
 
-            foreach (AddinAuthorAttribute aaa in ClType.GetCustomAttributes(typeof(AddinAuthorAttribute), false))
+            foreach (AddinAuthorAttribute aaa in t.GetCustomAttributes(typeof(AddinAuthorAttribute), false))
             {
                 addin.Author = aaa.AuthorName;
             }
@@ -2113,16 +2109,16 @@ namespace PetriTool
 
             if (sender is ToolStripItem)
             {
-                controlID = (sender as ToolStripItem).Name.ToString();
+                controlID = (sender as ToolStripItem).Name;
             }
             else if (sender is Control)
             {
-                controlID = (sender as Control).Name.ToString();
+                controlID = (sender as Control).Name;
             }
 
             if (itemHelpDefinitions.ContainsKey(controlID))
             {
-                this.SetStatusBarHelp(itemHelpDefinitions[controlID].ToString());
+                this.SetStatusBarHelp(itemHelpDefinitions[controlID]);
             }
             else
             {
@@ -2941,7 +2937,7 @@ namespace PetriTool
                 FormChild fc = (FormChild)ActiveMdiChild;
 
                 int width, height, minWidth, minHeight;
-                fc.GetDesigAreaAttributes(out width, out height, out minWidth, out minHeight);
+                fc.GetDesignAreaAttributes(out width, out height, out minWidth, out minHeight);
 
                 FormDesignAreaSize dlg = new FormDesignAreaSize();
 
@@ -3168,18 +3164,18 @@ namespace PetriTool
                         };
             }
 
-            int minThreads, minThreads2;
-            int maxThreads, maxThreads2;
+            int minWorkerThreads, minCompletionPortThreads;
+            int maxWorkerThreads, maxCompletionPortThreads;
 
-            System.Threading.ThreadPool.GetMinThreads(out minThreads, out minThreads2);
+            System.Threading.ThreadPool.GetMinThreads(out minWorkerThreads, out minCompletionPortThreads);
             // Sets the minimum worker threads to the processor count so the pool does not ramp up
             // slowly. The I/O completion thread minimum is passed back unchanged.
-            System.Threading.ThreadPool.SetMinThreads(Environment.ProcessorCount, minThreads2);
-            System.Threading.ThreadPool.GetMaxThreads(out maxThreads, out maxThreads2);
+            System.Threading.ThreadPool.SetMinThreads(Environment.ProcessorCount, minCompletionPortThreads);
+            System.Threading.ThreadPool.GetMaxThreads(out maxWorkerThreads, out maxCompletionPortThreads);
             // Caps worker threads at the processor count, with the completion-port maximum kept as
             // read. For example, on a 4-core machine no more than 4 pool worker threads run at
             // once.
-            System.Threading.ThreadPool.SetMaxThreads(Environment.ProcessorCount, maxThreads2);
+            System.Threading.ThreadPool.SetMaxThreads(Environment.ProcessorCount, maxCompletionPortThreads);
 
             Application.EnableVisualStyles();
             FormMain mainForm = new FormMain(consoleCommands);

@@ -11,7 +11,7 @@ namespace PetriTool
     public class LimitedStack
     {
         private int capacity;
-        private List<PetriNet> array;
+        private List<PetriNet> items;
 
         public int Capacity
         {
@@ -23,24 +23,24 @@ namespace PetriTool
 
         public int Count
         {
-            get { return array.Count; }
+            get { return items.Count; }
         }
 
         public LimitedStack()
         {
             capacity = int.MaxValue;
-            array = new List<PetriNet>();
+            items = new List<PetriNet>();
         }
 
-        public LimitedStack(int _Capacity)
+        public LimitedStack(int capacity)
         {
-            capacity = _Capacity;
-            array = new List<PetriNet>();
+            this.capacity = capacity;
+            items = new List<PetriNet>();
         }
 
         public bool ElementAvailable()
         {
-            return (array.Count > 0);
+            return (items.Count > 0);
         }
 
         /// <summary>
@@ -55,15 +55,15 @@ namespace PetriTool
             // Makes room before inserting: with capacity 3 and three entries, the oldest is
             // removed and the new clone goes to the front. After a lowered capacity, all the
             // entries beyond it go.
-            while (array.Count >= capacity)
-                array.RemoveAt(array.Count - 1);
+            while (items.Count >= capacity)
+                items.RemoveAt(items.Count - 1);
             PetriNet pnCopy = (PetriNet)pn.Clone();
-            if (array.Count == 0)
+            if (items.Count == 0)
             {
-                array.Add(pnCopy);
+                items.Add(pnCopy);
                 return;
             }
-            array.Insert(0, pnCopy);
+            items.Insert(0, pnCopy);
         }
 
         /// <summary>
@@ -73,17 +73,17 @@ namespace PetriTool
         {
             // Returns null when the stack is empty.
             PetriNet pn = null;
-            if (array.Count > 0)
+            if (items.Count > 0)
             {
-                pn = array[0];
-                array.RemoveAt(0);
+                pn = items[0];
+                items.RemoveAt(0);
             }
             return pn;
         }
 
         public void Clear()
         {
-            array.Clear();
+            items.Clear();
         }
     }
 }

@@ -94,10 +94,10 @@ namespace PetriTool
                 // there are no enabled transitions
                 if (enabledTransitions.Count == 0)
                 {
-                    string message = "Deadlock";
-                    string caption = "Deadlock occured, finishing large scale run.";
+                    string caption = "Deadlock";
+                    string message = "Deadlock occured, finishing large scale run.";
                     MessageBoxButtons buttons = MessageBoxButtons.OK;
-                    MessageBox.Show(caption, message, buttons);
+                    MessageBox.Show(message, caption, buttons);
                     break;
                 }
 

@@ -39,7 +39,7 @@ namespace PetriTool
         {
             get
             {
-                return pnPetriNet.GetRootNet(); ;
+                return pnPetriNet.GetRootNet();
             }
         }
 
@@ -134,7 +134,7 @@ namespace PetriTool
         public event ApplicationModeSwitchHandler ApplicationModeSwitched;
 
         /// <summary>
-        /// Represents the PetriNetObjectsList attribute.
+        /// Points of the rubber-band line being drawn: an edge, or the selection rectangle.
         /// </summary>
         List<Point> GumLinePoints = new List<Point>();
 
@@ -614,7 +614,7 @@ namespace PetriTool
             this.rbPointer.TabStop = true;
             this.rbPointer.Text = "Select";
             this.rbPointer.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            this.rbPointer.CheckedChanged += new System.EventHandler(this.rdPointer_CheckedChanged);
+            this.rbPointer.CheckedChanged += new System.EventHandler(this.rbPointer_CheckedChanged);
             // 
             // gbProperties
             // 
@@ -1274,7 +1274,7 @@ namespace PetriTool
         /// <summary>
         /// Event handler for Pointer type Toolbox button.
         /// </summary>
-        private void rdPointer_CheckedChanged(object sender, EventArgs e)
+        private void rbPointer_CheckedChanged(object sender, EventArgs e)
         {
             if (rbPointer.Checked)
             {
@@ -1361,8 +1361,7 @@ namespace PetriTool
                         wasDoubleClick = false;
                         return;
                     }
-                    Point clickCoordinate;
-                    clickCoordinate = new Point(e.X, e.Y);
+                    Point clickCoordinate = new Point(e.X, e.Y);
                     switch (DrawState)
                     {
                         case pnDrawState.dsPlace:
@@ -1972,7 +1971,7 @@ namespace PetriTool
             if (appMode == AppMode.TokenGameSimulationMode)
                 return;
 
-            bool unDo = false;
+            bool undoSnapshotTaken = false;
             if (e.Button == MouseButtons.Left && DrawState == pnDrawState.dsSelect)
             {
                 ChangeElementSelection();
@@ -2040,7 +2039,7 @@ namespace PetriTool
                                 // Undohoz csak akkor kerüljön, ha ténylegesen megtörtént a változtatás.
                                 PetriNetOnMouseDown = this.pnPetriNet.Clone() as PetriNet;
                                 MousePosOnMouseDown = CurrMousePos;
-                                unDo = true;
+                                undoSnapshotTaken = true;
 
                                 Edge edge = ElementOnMousePos as Edge;
                                 int EdgeIndex = -1;
@@ -2073,7 +2072,7 @@ namespace PetriTool
                 if (SelectedElements.Count != 0 && ElementOnMousePos != null)
                 {
                     // Undohoz kerüljön, ha ténylegesen megtörtént a mozgatás.
-                    if (unDo == false)
+                    if (undoSnapshotTaken == false)
                     {
                         PetriNetOnMouseDown = this.pnPetriNet.Clone() as PetriNet;
                         MousePosOnMouseDown = CurrMousePos;
@@ -3179,7 +3178,7 @@ namespace PetriTool
             // Binary serialization produces a deep copy of the whole object graph. Edges therefore
             // carry their source and target along, and later edits on the canvas cannot change
             // what sits on the clipboard.
-            List<Element> elem = new List<Element>();
+            List<Element> copies;
             MemoryStream memStream = new MemoryStream();
             BinaryFormatter binFormatter = new BinaryFormatter();
 
@@ -3188,11 +3187,11 @@ namespace PetriTool
             // Do the seek operation since we reuse the memStream
             memStream.Position = 0;
 
-            elem = (List<Element>)binFormatter.Deserialize(memStream);
+            copies = (List<Element>)binFormatter.Deserialize(memStream);
 
             memStream.Close();
 
-            return elem;
+            return copies;
         }
 
         /// <summary>
@@ -3333,9 +3332,9 @@ namespace PetriTool
             if (ClipboardRect.Width > pcDesign.Width)
                 pcDesign.Width += ClipboardRect.Width - pcDesign.Width;
 
-            int OccupiedWidth = PetriNetRect.Top + PetriNetRect.Height;
-            int DesignedWidth = pcDesign.Height - OccupiedWidth;
-            pcDesign.Height += ClipboardRect.Height - DesignedWidth;
+            int OccupiedHeight = PetriNetRect.Top + PetriNetRect.Height;
+            int FreeHeight = pcDesign.Height - OccupiedHeight;
+            pcDesign.Height += ClipboardRect.Height - FreeHeight;
         }
 
         /// <summary>
@@ -3455,7 +3454,7 @@ namespace PetriTool
              
             RefreshNetHierarchyTree();
 
-            Dictionary<Element, Element> dictio = new Dictionary<Element, Element>();
+            Dictionary<Element, Element> copies = new Dictionary<Element, Element>();
 
             foreach (Element elem in pn.Elements.OrderBy(e => e is CoarseTransition))
             {
@@ -3475,20 +3474,20 @@ namespace PetriTool
                     newNet.Parent.CreateReferencePlaceInSubnet(Reference as Place, ct, oldVe.Direction, oldVe.Points, out rp, out ve);
                     rp.Coordinate = (elem as Node).Coordinate;
                     rp.CopyAttributesFromOtherPlace(elem as Place);
-                    dictio.Add(elem, rp);
+                    copies.Add(elem, rp);
 
                     continue;
                 }
                 if (elem is CoarseTransition)
                 {
-                    CoarseTransition newNewCT;
+                    CoarseTransition nestedCopy;
                     // Nested coarse transitions are copied recursively into the new net, after
                     // its nodes, so references to this level's places point to their copies.
                     // Their inner nodes are not added to this level's dictionary.
                     Dictionary<string, Element> nestedReferences = new Dictionary<string, Element>(customReferences);
-                    foreach (KeyValuePair<Element, Element> copied in dictio) nestedReferences[copied.Key.Id] = copied.Value;
-                    MakeCopyOfNet((elem as CoarseTransition).AttachedNet, nestedReferences, out newNewCT, newNet);
-                    newNewCT.Coordinate = (elem as CoarseTransition).Coordinate;
+                    foreach (KeyValuePair<Element, Element> copied in copies) nestedReferences[copied.Key.Id] = copied.Value;
+                    MakeCopyOfNet((elem as CoarseTransition).AttachedNet, nestedReferences, out nestedCopy, newNet);
+                    nestedCopy.Coordinate = (elem as CoarseTransition).Coordinate;
                     continue;
                 }
                 if (elem is Transition)
@@ -3497,7 +3496,7 @@ namespace PetriTool
                     newTransition.CopyAttributesFromOtherTransition(elem as Transition);
                     newTransition.Coordinate = (elem as Transition).Coordinate;
                     newNet.AddTransition(newTransition);
-                    dictio.Add(elem, newTransition);
+                    copies.Add(elem, newTransition);
                     continue;
                 }
                 if (elem is Place)
@@ -3506,7 +3505,7 @@ namespace PetriTool
                     newPlace.CopyAttributesFromOtherPlace(elem as Place);
                     newPlace.Coordinate = (elem as Place).Coordinate;
                     newNet.AddPlace(newPlace);
-                    dictio.Add(elem, newPlace);
+                    copies.Add(elem, newPlace);
                     continue;
                 }
             }
@@ -3517,8 +3516,8 @@ namespace PetriTool
                 {
                     Edge cloned = elem.Clone(newNet) as Edge;
                     Element source, target;
-                    dictio.TryGetValue((elem as Edge).Source, out source);
-                    dictio.TryGetValue((elem as Edge).Target, out target);
+                    copies.TryGetValue((elem as Edge).Source, out source);
+                    copies.TryGetValue((elem as Edge).Target, out target);
                     cloned.Source = source as Node;
                     cloned.Target = target as Node;
                     cloned.CopyAttributesFromOtherEdge(elem as Edge);
@@ -3587,7 +3586,7 @@ namespace PetriTool
             // Undohoz került.
             pnRootNet = pnPetriNet.GetRootNet();
 
-            Dictionary<Element, Element> dictio = new Dictionary<Element, Element>();
+            Dictionary<Element, Element> substitutes = new Dictionary<Element, Element>();
 
             Dictionary<string, Element> customReferences = new Dictionary<string, Element>();
             // Maps original Ids to the pasted objects, so references inside copied subnets can be
@@ -3622,7 +3621,7 @@ namespace PetriTool
 
                                 p.Selected = true;
                                 SelectedElements.Add(p);
-                                dictio.Add(elem, p);
+                                substitutes.Add(elem, p);
                             }
                             else
                             {
@@ -3631,7 +3630,7 @@ namespace PetriTool
                                     VisualEdge.VisualEdgeDirection.None, new List<Point>(), out rp, out ve);
                                 elem.ContainingNet = this.pnPetriNet;
                                 elem.GetNewID();
-                                dictio.Add(elem, rp);
+                                substitutes.Add(elem, rp);
                                
                                 rp.Selected = true;
                                 SelectedElements.Add(rp);
@@ -3649,7 +3648,7 @@ namespace PetriTool
             // ContainingNet is set so the Id belongs to this net.
             foreach (Element elem in Elements)
             {
-                if ((!(dictio.ContainsKey(elem))) && (!(elem is VisualNode)) && (!(elem is Edge)))
+                if ((!(substitutes.ContainsKey(elem))) && (!(elem is VisualNode)) && (!(elem is Edge)))
                 {
                     elem.ContainingNet = this.pnPetriNet;
                     elem.GetNewID();
@@ -3666,7 +3665,7 @@ namespace PetriTool
             {
                 if (elem is  CoarseTransition)
                 {
-                    CoarseTransition newNewCT;
+                    CoarseTransition copiedCT;
                     Node foundNode;
                     pnRootNet.GetNodeById(elem.Id, out foundNode);
                     if (foundNode == null)
@@ -3675,11 +3674,11 @@ namespace PetriTool
                         Cursor = Cursors.Default;
                         return;
                     }
-                    MakeCopyOfNet((foundNode as CoarseTransition).AttachedNet, customReferences, out newNewCT);
-                    newNewCT.Coordinate = (elem as CoarseTransition).Coordinate;
-                    newNewCT.Selected = true;
-                    (newNewCT as CoarseTransition).NameVisible = false;
-                    SelectedElements.Add(newNewCT);
+                    MakeCopyOfNet((foundNode as CoarseTransition).AttachedNet, customReferences, out copiedCT);
+                    copiedCT.Coordinate = (elem as CoarseTransition).Coordinate;
+                    copiedCT.Selected = true;
+                    copiedCT.NameVisible = false;
+                    SelectedElements.Add(copiedCT);
                     continue;
                 }
             }
@@ -3690,16 +3689,16 @@ namespace PetriTool
             {
                 if (!(elem is CoarseTransition) && elem is Edge &&(! (elem is VisualEdge)))
                 {
-                    if (dictio.ContainsKey((elem as Edge).Source))
+                    if (substitutes.ContainsKey((elem as Edge).Source))
                     {
                         Element temp;
-                        dictio.TryGetValue((elem as Edge).Source, out temp);
+                        substitutes.TryGetValue((elem as Edge).Source, out temp);
                         (elem as Edge).Source = temp as Node;
                     }
-                    if (dictio.ContainsKey((elem as Edge).Target))
+                    if (substitutes.ContainsKey((elem as Edge).Target))
                     {
                         Element temp;
-                        dictio.TryGetValue((elem as Edge).Target, out temp);
+                        substitutes.TryGetValue((elem as Edge).Target, out temp);
                         (elem as Edge).Target = temp as Node;
                     }
                     elem.ContainingNet = this.pnPetriNet;
@@ -3773,7 +3772,7 @@ namespace PetriTool
                 { 
                     Edge tmp = elem as Edge;
 
-                    if (tmp.Source == default(Node) || tmp.Target == default(Node))
+                    if (tmp.Source == null || tmp.Target == null)
                     {
                         Feedback.FeedbackQuestion("Null error @ CheckOrphanEdgesCopy, errcode: 321");
                     }
@@ -3862,7 +3861,7 @@ namespace PetriTool
         private bool CheckOrphanEdgesDelete(bool bDelete)
         {
             List<Edge> OrphanEdges = new List<Edge>();
-            List<Node> EdgesOnDeletedElements = new List<Node>();
+            List<Node> NodesWithOrphanEdges = new List<Node>();
 
             foreach (Element elem in SelectedElements)
             {
@@ -3880,8 +3879,8 @@ namespace PetriTool
                                 {
                                     if (!OrphanEdges.Contains(tmpEdge))
                                         OrphanEdges.Add(tmpEdge);
-                                    if (!EdgesOnDeletedElements.Contains(tmp))
-                                        EdgesOnDeletedElements.Add(tmp);
+                                    if (!NodesWithOrphanEdges.Contains(tmp))
+                                        NodesWithOrphanEdges.Add(tmp);
                                 }
                             }
                         }
@@ -3930,7 +3929,7 @@ namespace PetriTool
                         }
                         break;
                     case DialogResult.No:
-                        foreach (Node n in EdgesOnDeletedElements)
+                        foreach (Node n in NodesWithOrphanEdges)
                         {
                             n.Selected = false;
                             SelectedElements.Remove(n);
@@ -4057,9 +4056,9 @@ namespace PetriTool
             {
                 tvHierarchy.SelectedNode = node;
             }
-            foreach (PetriNet childNode in pnet.Subnets)
+            foreach (PetriNet subnet in pnet.Subnets)
             {
-                AddNetNodes(node.Nodes, childNode);
+                AddNetNodes(node.Nodes, subnet);
             }
         }
 
@@ -4067,9 +4066,9 @@ namespace PetriTool
         {
             if (pnet.Id == id)
                 return pnet;
-            foreach (PetriNet childNode in pnet.Subnets)
+            foreach (PetriNet subnet in pnet.Subnets)
             {
-                PetriNet ret = GetPetriNetById(childNode, id);
+                PetriNet ret = GetPetriNetById(subnet, id);
                 if (ret != null) return ret;
             }
             return null;
@@ -4295,7 +4294,7 @@ namespace PetriTool
             }
 
             ReloadSettings();
-            tcTokenGame.SelectedIndex = (Settings.Default.DefaultTokenGameMode);
+            tcTokenGame.SelectedIndex = Settings.Default.DefaultTokenGameMode;
             nudTickInterval.Value = (decimal)Settings.Default.DefaultTickInterval;
             defaultLargeScaleIterationCount = Settings.Default.DefaultLargeScaleIterationCount;
 
@@ -4384,15 +4383,14 @@ namespace PetriTool
         /// <param name="filename">The path to where we should save the Petri net.</param>
         public void SavePetriNetAs(string filename)
         {
-            string tmpDocumentPath = filename;
             // The root net is saved, so every subnet is written to the file whichever net is on
             // screen.
-            PetriNet pnTemp = this.pnPetriNet;
-            while (pnTemp.Parent != null)
+            PetriNet rootNet = this.pnPetriNet;
+            while (rootNet.Parent != null)
             {
-                pnTemp = pnTemp.Parent;
+                rootNet = rootNet.Parent;
             }
-            if (!FileHandlingHelper.SavePetriNet(pnTemp, tmpDocumentPath))
+            if (!FileHandlingHelper.SavePetriNet(rootNet, filename))
             {
                 DocumentSaved = false;
                 this.Text = documentName + "*";
@@ -4406,7 +4404,7 @@ namespace PetriTool
             FormMain mf = this.MdiParent as FormMain;
 
             if (mf != null)
-                mf.AddFileNameToHistory(tmpDocumentPath);
+                mf.AddFileNameToHistory(filename);
 
             this.Text = documentName;
         }
@@ -4417,10 +4415,10 @@ namespace PetriTool
         public void SavePetriNetAs()
         {
             // Need to find out the root node to be serializable propertly.
-            PetriNet pnTemp = pnPetriNet.GetRootNet();
+            PetriNet rootNet = pnPetriNet.GetRootNet();
             string oldName = this.documentName;
             string oldPath = this.documentPath;
-            if (!FileHandlingHelper.SavePetriNetAs(pnTemp, out documentPath))
+            if (!FileHandlingHelper.SavePetriNetAs(rootNet, out documentPath))
             {
                 DocumentSaved = false;
                 documentPath = oldPath;
@@ -4792,7 +4790,7 @@ namespace PetriTool
         void timer_Tick(object sender, EventArgs e)
         {
             // Lépés idejének kiírása
-            ((FormMain)this.MdiParent).SetStatusBarHelp("Current logic time: " + string.Format("{0}", pnPetriNet.LogicTime));
+            ((FormMain)this.MdiParent).SetStatusBarHelp("Current logic time: " + pnPetriNet.LogicTime);
 
             // Lépés tüzelése
             FireRandomTransition();
@@ -5007,7 +5005,7 @@ namespace PetriTool
         private void tcTokenGame_SelectedIndexChanged(object sender, EventArgs e)
         {
             cbAutoLogicTimeStep.Checked = !TimeStepByTimer;
-            if(tcTokenGame.SelectedIndex != 1)
+            if(tcTokenGame.SelectedIndex != (int)TokenGameMode.Run)
             {
                 btnRun.Text = "Run";
                 timer.Stop();

@@ -3179,15 +3179,13 @@ namespace PetriTool
 
             Application.EnableVisualStyles();
             FormMain mainForm = new FormMain(consoleCommands);
-            // With "hidemainwindow" the form is minimized and left out of the taskbar, and hidden
-            // again as soon as Application.Run has loaded and shown it; Application.Run still
-            // drives its message loop.
+            // With "hidemainwindow" the form is created hidden, minimized and left out of the
+            // taskbar, but Application.Run still drives its message loop.
             if (!showMainWindow)
             {
                 mainForm.Visible = showMainWindow;
                 mainForm.WindowState = FormWindowState.Minimized;
                 mainForm.ShowInTaskbar = false;
-                mainForm.Shown += (o, e) => mainForm.Hide();
             }
             Application.Run(mainForm);
         }

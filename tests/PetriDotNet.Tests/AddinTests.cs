@@ -158,6 +158,30 @@ namespace PetriDotNet.Tests
         }
 
         [Fact]
+        public void WithHiddenMainWindowAnAddinReadsTheNetOpenedByInAndItsExitEndsTheRun()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "petridotnet-hidden.pn");
+            Assert.True(FileHandlingHelper.SavePetriNet(FileTests.SampleNet(), file));
+            PetriNet seen = null;
+            using (new Dialogs())
+            using (Timer addin = new Timer { Interval = 2000 })
+            {
+                // Does what an add-in's timer would: reads the active net, then invokes cmd_exit.
+                addin.Tick += (s, e) =>
+                {
+                    addin.Stop();
+                    PDNAppDescriptor app = new PDNAppDescriptor(Application.OpenForms.OfType<FormMain>().Last());
+                    seen = app.CurrentPetriNet;
+                    app.InvokeCommand(Commands.cmd_exit);
+                };
+                addin.Start();
+                typeof(FormMain).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new[] { "hidemainwindow", "in:" + file } });
+            }
+            Application.DoEvents(); // takes the quit message that Application.Exit left for the next loop
+            Assert.Equal(FileTests.SampleNet().Elements.Count, seen.Elements.Count);
+        }
+
+        [Fact]
         public void ConsoleCommandsRunUntilTheInputEndsAndLoadAddinsOnce()
         {
             TextReader stdin = Console.In;

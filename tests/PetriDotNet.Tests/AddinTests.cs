@@ -161,7 +161,8 @@ namespace PetriDotNet.Tests
         public void WithHiddenMainWindowAnAddinReadsTheNetOpenedByInAndItsExitEndsTheRun()
         {
             string file = Path.Combine(Path.GetTempPath(), "petridotnet-hidden.pn");
-            Assert.True(FileHandlingHelper.SavePetriNet(FileTests.SampleNet(), file));
+            PetriNet saved = FileTests.SampleNet();
+            Assert.True(FileHandlingHelper.SavePetriNet(saved, file));
             PetriNet seen = null;
             using (new Dialogs())
             using (Timer addin = new Timer { Interval = 2000 })
@@ -178,7 +179,7 @@ namespace PetriDotNet.Tests
                 typeof(FormMain).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new[] { "hidemainwindow", "in:" + file } });
             }
             Application.DoEvents(); // takes the quit message that Application.Exit left for the next loop
-            Assert.Equal(FileTests.SampleNet().Elements.Count, seen.Elements.Count);
+            Assert.Equal(saved.Elements.Count, seen.Elements.Count);
         }
 
         [Fact]
